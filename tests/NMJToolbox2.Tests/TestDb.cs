@@ -1,0 +1,29 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+
+namespace NMJToolbox2.Tests
+{
+    /// <summary>A fresh media.db made from the player's schema in stubs/media-db, for one test.</summary>
+    internal static class TestDb
+    {
+        /// <summary>Creates /tmp/nmjtests/NAME/nmj_database/media.db and returns it Windows-style,
+        /// as the program takes paths (MONO_IOMAP=all reaches it).</summary>
+        public static string Create(string name)
+        {
+            string folder = "/tmp/nmjtests/" + name + "/nmj_database";
+            if (Directory.Exists("/tmp/nmjtests/" + name)) Directory.Delete("/tmp/nmjtests/" + name, true);
+            Directory.CreateDirectory(folder);
+            using (var con = new SQLiteConnection("Data Source=" + folder + "/media.db"))
+            {
+                con.Open();
+                using (var cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql")), con))
+                    cmd.ExecuteNonQuery();
+            }
+            return "\\tmp\\nmjtests\\" + name + "\\nmj_database\\media.db";
+        }
+
+        /// <summary>The Unix form of a path that Create or a test wrote Windows-style.</summary>
+        public static string Unix(string path) { return path.Replace('\\', '/'); }
+    }
+}
