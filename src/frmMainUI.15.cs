@@ -13,8 +13,6 @@ namespace NMJToolbox2 {
         private System.ComponentModel.BackgroundWorker bwProgressBar;
         private bool ProgressCancelled = false;
         private frmProgress frmThreadProgress;
-        private TextBox tbDBPath;
-        private TextBox tbShowIMDBID;
 
         /// <summary>
         /// Runs on the background worker thread. Every later check reads the database as it stood

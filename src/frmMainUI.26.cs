@@ -10,8 +10,6 @@ using System.Resources;
 using System.Text;
 using System.Timers;
 using System.Windows.Forms;
-using NMJToolbox2.Classes;
-using NMJToolbox2.Forms;
 
 
 namespace NMJToolbox2

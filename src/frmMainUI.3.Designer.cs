@@ -6,8 +6,6 @@ using System.Data;
 using System.Data.SQLite;
 using System.Text;
 using System.Windows.Forms;
-using NMJToolbox2.DataTypes;
-using NMJToolbox2.DatabaseFunctions;
 using System.Diagnostics.Eventing.Reader;
 
 namespace NMJToolbox2

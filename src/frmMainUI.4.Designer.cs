@@ -170,7 +170,7 @@ namespace NMJToolbox2
             // 
             this.btSearchTree.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.btSearchTree.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btSearchTree.Image = ((System.Drawing.Image)(this.icons.magnifier));
+            this.btSearchTree.Image = ((System.Drawing.Image)(icons.magnifier));
             resources.ApplyResources(this.btSearchTree, "btSearchTree");
             this.btSearchTree.Name = "btSearchTree";
             this.btSearchTree.Click += new System.EventHandler(this.btSearchTree_Click);
@@ -193,7 +193,7 @@ namespace NMJToolbox2
             // 
             this.tsbVideoScan.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             resources.ApplyResources(this.tsbVideoScan, "tsbVideoScan");
-            this.tsbVideoScan.Image = ((System.Drawing.Image)(this.icons.folder_movie));
+            this.tsbVideoScan.Image = ((System.Drawing.Image)(icons.folder_movie));
             this.tsbVideoScan.Name = "tsbVideoScan";
             this.tsbVideoScan.Click += new System.EventHandler(this.tsbVideoScan_Click);
             // 
@@ -201,7 +201,7 @@ namespace NMJToolbox2
             // 
             this.tsbMusicScan.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             resources.ApplyResources(this.tsbMusicScan, "tsbMusicScan");
-            this.tsbMusicScan.Image = ((System.Drawing.Image)(this.icons.folder_music));
+            this.tsbMusicScan.Image = ((System.Drawing.Image)(icons.folder_music));
             this.tsbMusicScan.Name = "tsbMusicScan";
             this.tsbMusicScan.Click += new System.EventHandler(this.tsbMusicScan_Click);
             // 
@@ -209,7 +209,7 @@ namespace NMJToolbox2
             // 
             this.tsbPhotoScan.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             resources.ApplyResources(this.tsbPhotoScan, "tsbPhotoScan");
-            this.tsbPhotoScan.Image = ((System.Drawing.Image)(this.icons.folder_photo));
+            this.tsbPhotoScan.Image = ((System.Drawing.Image)(icons.folder_photo));
             this.tsbPhotoScan.Name = "tsbPhotoScan";
             this.tsbPhotoScan.Click += new System.EventHandler(this.tsbPhotoScan_Click);
             // 
@@ -229,7 +229,7 @@ namespace NMJToolbox2
             // tsbViewingHistory
             // 
             this.tsbViewingHistory.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbViewingHistory.Image = ((System.Drawing.Image)(this.icons.clock_play));
+            this.tsbViewingHistory.Image = ((System.Drawing.Image)(icons.clock_play));
             resources.ApplyResources(this.tsbViewingHistory, "tsbViewingHistory");
             this.tsbViewingHistory.Name = "tsbViewingHistory";
             this.tsbViewingHistory.Click += new System.EventHandler(this.tsbViewingHistory_Click);
@@ -238,14 +238,14 @@ namespace NMJToolbox2
             // 
             this.tsbIMDBTop250.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             resources.ApplyResources(this.tsbIMDBTop250, "tsbIMDBTop250");
-            this.tsbIMDBTop250.Image = ((System.Drawing.Image)(this.icons.imdb250_sm));
+            this.tsbIMDBTop250.Image = ((System.Drawing.Image)(icons.imdb250_sm));
             this.tsbIMDBTop250.Name = "tsbIMDBTop250";
             this.tsbIMDBTop250.Click += new System.EventHandler(this.tsbIMDBTop250_Click);
             // 
             // toolStripButton2
             // 
             this.toolStripButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButton2.Image = ((System.Drawing.Image)(this.icons.two_disc));
+            this.toolStripButton2.Image = ((System.Drawing.Image)(icons.two_disc));
             resources.ApplyResources(this.toolStripButton2, "toolStripButton2");
             this.toolStripButton2.Name = "toolStripButton2";
             this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
@@ -328,14 +328,14 @@ namespace NMJToolbox2
             // 
             // miMoveMovieFileUp
             // 
-            this.miMoveMovieFileUp.Image = ((System.Drawing.Image)(this.icons.arrow_up));
+            this.miMoveMovieFileUp.Image = ((System.Drawing.Image)(icons.arrow_up));
             this.miMoveMovieFileUp.Name = "miMoveMovieFileUp";
             resources.ApplyResources(this.miMoveMovieFileUp, "miMoveMovieFileUp");
             this.miMoveMovieFileUp.Click += new System.EventHandler(this.miMoveMovieFileUp_Click);
             // 
             // miMoveMovieFileDown
             // 
-            this.miMoveMovieFileDown.Image = ((System.Drawing.Image)(this.icons.arrow_down));
+            this.miMoveMovieFileDown.Image = ((System.Drawing.Image)(icons.arrow_down));
             this.miMoveMovieFileDown.Name = "miMoveMovieFileDown";
             resources.ApplyResources(this.miMoveMovieFileDown, "miMoveMovieFileDown");
             this.miMoveMovieFileDown.Click += new System.EventHandler(this.miMoveMovieFileDown_Click);
@@ -409,7 +409,7 @@ namespace NMJToolbox2
             // 
             // cmiTVDBUpdateEpisodeDVD
             // 
-            this.cmiTVDBUpdateEpisodeDVD.Image = ((System.Drawing.Image)(this.icons.tvdb_alt));
+            this.cmiTVDBUpdateEpisodeDVD.Image = ((System.Drawing.Image)(icons.tvdb_alt));
             this.cmiTVDBUpdateEpisodeDVD.Name = "cmiTVDBUpdateEpisodeDVD";
             resources.ApplyResources(this.cmiTVDBUpdateEpisodeDVD, "cmiTVDBUpdateEpisodeDVD");
             this.cmiTVDBUpdateEpisodeDVD.Click += new System.EventHandler(this.cmiTVDBUpdateEpisodeDVD_Click);
@@ -564,7 +564,7 @@ namespace NMJToolbox2
             // 
             // cmiTVDBUpdateSeasonDVD
             // 
-            this.cmiTVDBUpdateSeasonDVD.Image = ((System.Drawing.Image)(this.icons.tvdb_alt));
+            this.cmiTVDBUpdateSeasonDVD.Image = ((System.Drawing.Image)(icons.tvdb_alt));
             this.cmiTVDBUpdateSeasonDVD.Name = "cmiTVDBUpdateSeasonDVD";
             resources.ApplyResources(this.cmiTVDBUpdateSeasonDVD, "cmiTVDBUpdateSeasonDVD");
             this.cmiTVDBUpdateSeasonDVD.Click += new System.EventHandler(this.cmiTVDBUpdateSeasonDVD_Click);
@@ -639,7 +639,7 @@ namespace NMJToolbox2
             // 
             // cmiTVDBUpdateSeriesDVD
             // 
-            this.cmiTVDBUpdateSeriesDVD.Image = ((System.Drawing.Image)(this.icons.tvdb_alt));
+            this.cmiTVDBUpdateSeriesDVD.Image = ((System.Drawing.Image)(icons.tvdb_alt));
             this.cmiTVDBUpdateSeriesDVD.Name = "cmiTVDBUpdateSeriesDVD";
             resources.ApplyResources(this.cmiTVDBUpdateSeriesDVD, "cmiTVDBUpdateSeriesDVD");
             this.cmiTVDBUpdateSeriesDVD.Click += new System.EventHandler(this.cmiTVDBUpdateSeriesDVD_Click);

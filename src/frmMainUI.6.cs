@@ -91,12 +91,9 @@ namespace NMJToolbox2
 		#endregion "Controls"
 
 		// store previous tree node
-		private TreeNode ndPrevNode;
 
-		private List<ID_Text> liSeriesSeasonNames;
 		#endregion "Private Variables"
 
-		private TreeNode SelectedNode;
        
 		# region "Procedures"
 		// escape single quotes so a value can sit inside an SQL string literal

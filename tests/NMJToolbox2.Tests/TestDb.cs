@@ -2,6 +2,9 @@ using System;
 using System.Data.SQLite;
 using System.IO;
 
+// Forms, the settings file and the stand-ins are shared by the whole program, so tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NMJToolbox2.Tests
 {
     /// <summary>A fresh media.db made from the player's schema in stubs/media-db, for one test.</summary>
