@@ -174,7 +174,7 @@ namespace NMJToolbox2
                 DialogResult dlgResult = openFileDialog1.ShowDialog();
                 if (dlgResult == DialogResult.OK)
                 {
-                    tbDBPath.Text = openFileDialog1.FileName;
+                    tbDBPath.Text = openFileDialog1.FileName.Replace('/', '\\');
 
                     if (tbDBPath.Text != "")
                     {
