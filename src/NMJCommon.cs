@@ -759,14 +759,13 @@ namespace NMJToolbox2
         }
 
         /// <summary>
-        /// A date as the database holds it ("yyyy-MM-dd", DBFormat true) or as the date boxes
-        /// show it (the current culture's short date, DBFormat false).
+        /// A date as the database holds it (DBFormat true) or as the date boxes show it (their
+        /// custom format, DBFormat false): both "yyyy-MM-dd", since the code stores a date box's
+        /// text as it is and sets the boxes to the default date "9998-12-31".
         /// </summary>
         public static string DateToString(DateTime Date, bool DBFormat)
         {
-            if (DBFormat)
-                return Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            return Date.ToString("d", CultureInfo.CurrentCulture);
+            return Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -695,8 +695,8 @@ namespace NMJToolbox2
                 System.Threading.Thread.CurrentThread.CurrentCulture = cultureManager1.UICulture;
                 this.settingsToolStripMenuItem.DropDown.Close();
                 NMJCommon.UpdateParam("UILanguage", micboLanguage.SelectedIndex.ToString());
-                treeView1.Width = splitContainer1.Panel2.Width - 12;
-                treeView1.Height = splitContainer1.Panel2.Height - (treeView1.Top + 6);
+                treeView1.Width = splitContainer1.Panel2.ClientSize.Width - 12;
+                treeView1.Height = splitContainer1.Panel2.ClientSize.Height - (treeView1.Top + 6);
                 Point zeroPoint = new Point();
                 zeroPoint.X=0;
                 zeroPoint.Y=0;

@@ -327,7 +327,7 @@ namespace NMJToolbox2
             bool blMediaInfo = false;
             string sInfoVersion;
 
-            string s = Application.ExecutablePath;
+            string s = Application.ExecutablePath.Replace('/', '\\');
             s = s.Substring(0, s.LastIndexOf("\\"));
             s += "\\MediaInfo.dll";
 
