@@ -669,6 +669,15 @@ namespace NMJToolbox2
                     }
                 }
             }
+            //The bibliographic codes (ISO 639-2/B, e.g. "fre", "ger") that differ from the codes above
+            foreach (string sPair in "alb=sqi arm=hye baq=eus bur=mya chi=zho cze=ces dut=nld fre=fra geo=kat ger=deu gre=ell ice=isl mac=mkd mao=mri may=msa per=fas rum=ron slo=slk tib=bod wel=cym".Split(' '))
+            {
+                string[] saPair = sPair.Split('=');
+                if (!dicNames.ContainsKey(saPair[0]) && dicNames.ContainsKey(saPair[1]))
+                {
+                    dicNames[saPair[0]] = dicNames[saPair[1]];
+                }
+            }
             ArrayList alSQL = new ArrayList();
             DataTable dtSubs = NMJCommon.GetTable("SELECT ID, LANGUAGE FROM VIDEO_SUBTITLES", tbDBPath.Text);
             foreach (DataRow dr in dtSubs.Rows)

@@ -83,8 +83,8 @@ namespace NMJToolbox2.Tests
         }
 
         /// <summary>
-        /// Runs Action while answering every modal window that opens (message boxes and dialogs)
-        /// with Answer; returns the captions of the windows answered, in order.
+        /// Runs Action while answering every modal window that opens (message boxes and dialogs,
+        /// but the progress dialog) with Answer; returns the captions of the windows answered, in order.
         /// </summary>
         public static List<string> Answering(DialogResult Answer, Action Action)
         {
@@ -95,7 +95,8 @@ namespace NMJToolbox2.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (f.Modal && f.Visible && f.DialogResult == DialogResult.None)
+                    // The progress dialog closes itself when its background job ends.
+                    if (f.Modal && f.Visible && f.DialogResult == DialogResult.None && !(f is frmProgress))
                     {
                         captions.Add(f.Text);
                         f.DialogResult = Answer;

@@ -26,6 +26,19 @@ namespace NMJToolbox2.Tests
             return "\\tmp\\nmjtests\\" + name + "\\nmj_database\\media.db";
         }
 
+        /// <summary>Create, then the sample library of stubs/media-db/sample.sql loaded into it.</summary>
+        public static string Sample(string name)
+        {
+            string db = Create(name);
+            using (var con = new SQLiteConnection("Data Source=" + Unix(db)))
+            {
+                con.Open();
+                using (var cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample.sql")), con))
+                    cmd.ExecuteNonQuery();
+            }
+            return db;
+        }
+
         /// <summary>The Unix form of a path that Create or a test wrote Windows-style.</summary>
         public static string Unix(string path) { return path.Replace('\\', '/'); }
     }
