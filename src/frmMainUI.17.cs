@@ -730,7 +730,7 @@ namespace NMJToolbox2
                     FileInfo[] rgFiles = dir.GetFiles("*.jpg");
                     foreach (FileInfo fi in rgFiles)
                     {
-                        alFiles.Add(fi.Directory + @"\" + fi.Name);
+                        alFiles.Add((fi.Directory + @"\" + fi.Name).Replace('/', '\\'));
                     }
                 }
                 else

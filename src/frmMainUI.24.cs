@@ -444,7 +444,7 @@ namespace NMJToolbox2
 			string s = NMJCommon.GetResolutionOverlayName(NMJCommon.GetContainerType(VideoWinPath,sDBPath), VideoWidth);
 			// The resolution badge is applied only when its image exists in the Overlays folder
 			// next to the executable.
-			if (File.Exists(Application.ExecutablePath.Substring(0,Application.ExecutablePath.LastIndexOf("\\")+1) + "Overlays\\" + s))
+			if (File.Exists(Application.ExecutablePath.Substring(0,Application.ExecutablePath.Replace('/', '\\').LastIndexOf("\\")+1) + "Overlays\\" + s))
 			{
 				DataTable dt = NMJCommon.GetTable("SELECT * FROM VIDEO_POSTERS WHERE ID='" + ShowID.Replace("'", "''") + "'",sDBPath);
 				if (dt.Rows.Count > 0)
@@ -454,7 +454,7 @@ namespace NMJToolbox2
 					{
 						Pos = Convert.ToInt16(NMJCommon.GetParam("OverlayPosition", ""));
 					}
-					System.Drawing.Image imgMask = NMJCommon.ImageFromFile(Application.ExecutablePath.Substring(0,Application.ExecutablePath.LastIndexOf("\\")+1) + "Overlays\\" + s, true);
+					System.Drawing.Image imgMask = NMJCommon.ImageFromFile(Application.ExecutablePath.Substring(0,Application.ExecutablePath.Replace('/', '\\').LastIndexOf("\\")+1) + "Overlays\\" + s, true);
 					if (dt.Rows[0]["POSTER"].ToString() != null && dt.Rows[0]["POSTER"].ToString() != "")
 					{
 						string sFilename = NMJCommon.GetImageWindowsPath(dt.Rows[0]["POSTER"].ToString(), sNMJFolder, sNMJFolderPath, tbDBPath.Text);
@@ -479,7 +479,7 @@ namespace NMJToolbox2
 							// The thumbnail uses the matching "_thumb" variant of the same overlay
 							// image, sized for the thumbnail.
 							s = s.Replace(".png", "_thumb.png");
-							imgMask = NMJCommon.ImageFromFile(Application.ExecutablePath.Substring(0,Application.ExecutablePath.LastIndexOf("\\")+1) + "Overlays\\" + s, true);
+							imgMask = NMJCommon.ImageFromFile(Application.ExecutablePath.Substring(0,Application.ExecutablePath.Replace('/', '\\').LastIndexOf("\\")+1) + "Overlays\\" + s, true);
 							System.Drawing.Image imgImage = NMJCommon.ImageFromFile(sFilename, true);
 							if (imgImage != null)
 							{
@@ -613,7 +613,7 @@ namespace NMJToolbox2
 							System.Drawing.Image posterImage = NMJCommon.ImageFromFile(p, false);
 							// The overlay file name is the rounded rating times ten, e.g. rating 7
 							// selects "rating_70.png".
-							string mergeImage = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\") + 1) + "Overlays\\rating_" + (ratingFloor * 10).ToString() + ".png";
+							string mergeImage = Application.ExecutablePath.Substring(0, Application.ExecutablePath.Replace('/', '\\').LastIndexOf("\\") + 1) + "Overlays\\rating_" + (ratingFloor * 10).ToString() + ".png";
 							if (System.IO.File.Exists(mergeImage))
 							{
 								System.Drawing.Image imgImage = NMJCommon.ImageFromFile(mergeImage, true);
@@ -627,7 +627,7 @@ namespace NMJToolbox2
 						if (t.Trim() != "" && System.IO.File.Exists(t))
 						{
 							System.Drawing.Image thumbnailImage = NMJCommon.ImageFromFile(t, false);
-							string mergeImage = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\") + 1) + "Overlays\\rating_" + (ratingFloor * 10).ToString() + "_thumb.png";
+							string mergeImage = Application.ExecutablePath.Substring(0, Application.ExecutablePath.Replace('/', '\\').LastIndexOf("\\") + 1) + "Overlays\\rating_" + (ratingFloor * 10).ToString() + "_thumb.png";
 							if (System.IO.File.Exists(mergeImage))
 							{
 								System.Drawing.Image imgImage = NMJCommon.ImageFromFile(mergeImage, true);

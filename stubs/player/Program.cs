@@ -15,6 +15,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Text;
@@ -56,20 +57,29 @@ internal static class Program
             }
             else { Console.Error.WriteLine("unknown option " + args[i]); return 2; }
         }
-        HttpListener listener = new HttpListener();
-        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        // A plain HTTP server on the loopback address that answers whatever host name the program
+        // used (it finds players by machine name).
+        TcpListener listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
         Console.WriteLine("player stand-in listening on 127.0.0.1:" + port);
         while (true)
         {
-            HttpListenerContext context = listener.GetContext();
-            string reply;
-            try { reply = Answer(context.Request.Url.AbsolutePath.Trim('/'), context.Request.QueryString); }
-            catch (Exception ex) { reply = Reply(1, "<error>" + SecurityElement.Escape(ex.Message) + "</error>"); }
-            byte[] body = Encoding.UTF8.GetBytes(reply);
-            context.Response.ContentType = "text/xml; charset=utf-8";
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
+            using (TcpClient client = listener.AcceptTcpClient())
+            using (NetworkStream stream = client.GetStream())
+            {
+                StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                string[] requestLine = (reader.ReadLine() ?? "").Split(' ');
+                while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                if (requestLine.Length < 2) continue;
+                Uri url = new Uri(new Uri("http://player/"), requestLine[1]);
+                string reply;
+                try { reply = Answer(url.AbsolutePath.Trim('/'), System.Web.HttpUtility.ParseQueryString(url.Query)); }
+                catch (Exception ex) { reply = Reply(1, "<error>" + SecurityElement.Escape(ex.Message) + "</error>"); }
+                byte[] body = Encoding.UTF8.GetBytes(reply);
+                byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+                stream.Write(head, 0, head.Length);
+                stream.Write(body, 0, body.Length);
+            }
         }
     }
 
