@@ -83,9 +83,9 @@ namespace NMJToolbox2
             }
 
             NMJCommon.PathsChanged();
-            // Hiding rather than closing leaves the form object alive, so its public fields stay
-            // readable.
-            this.Hide();
+            // Ending the dialog rather than closing it leaves the form object alive, so its public
+            // fields stay readable (hiding a modal form does not end it under Mono).
+            this.DialogResult = DialogResult.OK;
         }
 
         private void dgPaths_CellEndEdit(object sender, DataGridViewCellEventArgs e)
@@ -215,8 +215,8 @@ namespace NMJToolbox2
             else
             {
                 MessageBox.Show("No scan paths found in database.", "No Paths Found", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                // With no scan paths there is nothing to edit, so the form hides itself.
-                this.Hide();
+                // With no scan paths there is nothing to edit, so the dialog ends itself.
+                this.DialogResult = DialogResult.Cancel;
             }
         }  
 
