@@ -71,13 +71,13 @@ namespace NMJToolbox2
                 else
                 {
                     MessageBox.Show("Invalid SHOWS_ID supplied, edit aborted", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    this.Hide();
+                    this.DialogResult = DialogResult.Cancel;
                 }
             }
             else
             {
                 MessageBox.Show("Invalid database path supplied, edit aborted", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                this.Hide();
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 

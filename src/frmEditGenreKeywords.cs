@@ -50,13 +50,13 @@ namespace NMJToolbox2
                 else
                 {
                     MessageBox.Show("Invalid SHOWS_ID supplied, edit aborted", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    this.Hide();
+                    this.DialogResult = DialogResult.Cancel;
                 }
             }
             else
             {
                 MessageBox.Show("Invalid database path supplied, edit aborted", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                this.Hide();
+                this.DialogResult = DialogResult.Cancel;
             }
             ResizeControls();
         }
@@ -175,7 +175,7 @@ namespace NMJToolbox2
 
         private void btExit_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
         }
 
         private void btAdd_Click(object sender, EventArgs e)

@@ -41,6 +41,7 @@ namespace NMJToolbox2
         {
             sSeasonNumber = tbSeason.Text.Trim();
             sEpisodeNumber = tbEpisode.Text.Trim();
+            DialogResult = DialogResult.OK;
             Close();
         }
     }

@@ -560,7 +560,7 @@ namespace NMJToolbox2
                 drTrack[1] = NMJCommon.MakeSafe(TrackMediaInfo[1].ToString());
                 drTrack[36] = NMJCommon.MakeSafe(NMJCommon.ProcessArticle(TrackMediaInfo[0].ToString()));
                 drTrack[2] = NMJCommon.MakeSafe(NMJCommon.ProcessArticle(TrackMediaInfo[1].ToString()));
-                drTrack[14] = TrackMediaInfo[2].ToString();
+                drTrack[14] = Convert.ToInt64("0" + TrackMediaInfo[2]);
                 drTrack[27] = TrackMediaInfo[2].ToString();
                 drTrack[7] = TrackMediaInfo[3].ToString();
                 drTrack[6] = TrackMediaInfo[4].ToString();
@@ -683,7 +683,7 @@ namespace NMJToolbox2
                     drSD[0][7] = alMIL[3].ToString();
                     drSD[0][11] = alMIL[5].ToString();
                     drSD[0][13] = alMIL[6].ToString();
-                    drSD[0][14] = alMIL[2].ToString();
+                    drSD[0][14] = Convert.ToInt64("0" + alMIL[2]);
                     drSD[0][15] = alMIL[12].ToString();
                 }
 

@@ -645,7 +645,7 @@ namespace NMJToolbox2
                     {
                         try
                         {
-                            imgDone.Save(sPath[3]);
+                            imgDone.Save(Path.GetFullPath(sPath[3]));
                             Size s;
                             s = new Size();
                             string sTest;
@@ -664,13 +664,13 @@ namespace NMJToolbox2
                                 s.Width = imgDone.Width;
                             }
                             imgtest = NMJCommon.resizeImage(imgDone, s, this.miKeepAspect.Checked);
-                            imgtest.Save(sTest2);
+                            imgtest.Save(Path.GetFullPath(sTest2));
                             s.Height = 90;
                             s.Width = 120;
                             imgtest = NMJCommon.resizeImage(imgDone, s, this.miKeepAspect.Checked);
                             sTest = drSavedRow[5].ToString().Substring(drSavedRow[5].ToString().LastIndexOf("/") + 1);
                             sTest2 = sNMJFolderPath + "media\\photo\\thumbnail\\" + sTest;
-                            imgtest.Save(sTest2);
+                            imgtest.Save(Path.GetFullPath(sTest2));
                             imgDone.Dispose();
                             imgDone = null;
                             imgtest.Dispose();
@@ -707,7 +707,7 @@ namespace NMJToolbox2
                     {
                         Application.UseWaitCursor = true;
                         toolStrip1.Update();
-                        Image img = Image.FromFile(sFilePath[3]);
+                        Image img = Image.FromFile(Path.GetFullPath(sFilePath[3]));
                         img = NMJCommon.SepiaProcess(img, Convert.ToInt32(tbSepiaIntensity.Text));
                         imgTransformed = new Bitmap(img);
                         img.Dispose();

@@ -114,7 +114,7 @@ namespace NMJToolbox2
                 bsz.Height = 90;
                 bsz.Width = 120;
                 System.Drawing.Image imgNew = NMJCommon.resizeImage(NewImage, bsz, miKeepAspect.Checked);
-                imgNew.Save(sTileOrWritePath);
+                imgNew.Save(Path.GetFullPath(sTileOrWritePath));
                 sThumbPCH = sThumbPCH + sPathDir + sNMJFolder + "/media/photo/thumbnail/thumbnail_" + NMJCommon.MakeFileSafe(sActualFilename);
 
                 if (!InvokeRequired)
@@ -130,7 +130,7 @@ namespace NMJToolbox2
                 Application.DoEvents();
 
                 //  Preview
-                sTileOrWritePath = sNMJFolderPath + "media\\photo\\preview\\preview__" + sActualFilename;
+                sTileOrWritePath = sNMJFolderPath + "media\\photo\\preview\\preview_" + sActualFilename;
 
                 //Maximum preview on a TV has to be 720 X 540
                 //But the photo might be smaller, so need to save the aspect at the original image dimensions
@@ -145,7 +145,7 @@ namespace NMJToolbox2
                     bsz.Width = NewImage.Width;
                 }
                 imgNew = NMJCommon.resizeImage(NewImage, bsz, miKeepAspect.Checked);
-                imgNew.Save(sTileOrWritePath);
+                imgNew.Save(Path.GetFullPath(sTileOrWritePath));
                 imgNew.Dispose();
                 imgNew = null;
                 sPreviewPCH = sPreviewPCH + sPathDir + sNMJFolder + "/media/photo/preview/preview_" + NMJCommon.MakeFileSafe(sActualFilename);
@@ -294,7 +294,7 @@ namespace NMJToolbox2
             {
                 if (imgNew != null)
                 {
-                    imgNew.Save(sSeparatedPaths[3]);
+                    imgNew.Save(Path.GetFullPath(sSeparatedPaths[3]));
 
                     string sPHOID = AddNewPhotos(imgNew, sSeparatedPaths[3], sAlbumID);
 
@@ -323,7 +323,7 @@ namespace NMJToolbox2
                     foreach (string sFile in openFileDialog1.FileNames)
                     {
                         System.Drawing.Image img = System.Drawing.Image.FromFile(sFile);
-                        AddNewPhotos(img, sFile, AlbumID);
+                        AddNewPhotos(img, sFile.Replace('/', '\\'), AlbumID);
                     }
                 }
                 catch (Exception ex)
@@ -351,7 +351,7 @@ namespace NMJToolbox2
             if (openFileDialog1.FileNames.Length > 0)
             {
                 // Expand the added photo
-                string[] sSeparatedPaths = NMJCommon.WindowsToPCHPath(openFileDialog1.FileNames[openFileDialog1.FileNames.Length - 1], tbDBPath.Text);
+                string[] sSeparatedPaths = NMJCommon.WindowsToPCHPath(openFileDialog1.FileNames[openFileDialog1.FileNames.Length - 1].Replace('/', '\\'), tbDBPath.Text);
 
                 if (sSeparatedPaths[3] != "")
                 {
@@ -374,13 +374,13 @@ namespace NMJToolbox2
             {
                 try
                 {
-                    string sNewAlbumID = AddNewPhotoAlbum(openFileDialog1.FileNames[ 0]);
+                    string sNewAlbumID = AddNewPhotoAlbum(openFileDialog1.FileNames[ 0].Replace('/', '\\'));
 
                     if (sNewAlbumID.Trim() != "")
                     {
                         string[] sPath;
                         DataRow[] foundRows;
-                        foreach (string sFile in openFileDialog1.FileNames)
+                        foreach (string sFile in Array.ConvertAll(openFileDialog1.FileNames, s => s.Replace('/', '\\')))
                         {
                             sPath = NMJCommon.WindowsToPCHPath(sFile, tbDBPath.Text);
 
@@ -825,7 +825,7 @@ namespace NMJToolbox2
         {
             if (treeView1.SelectedNode != null)
             {
-                if (tabControl1.SelectedIndex == 3 && treeView1.SelectedNode.Level == 0)
+                if (tabControl1.SelectedIndex == 2 && treeView1.SelectedNode.Level == 0)
                 {
                     cmiBrowseAlbumImages_Click(this, null);
                 }
@@ -835,7 +835,7 @@ namespace NMJToolbox2
         {
             if (treeView1.SelectedNode != null)
             {
-                if (tabControl1.SelectedIndex == 3 && treeView1.SelectedNode.Level == 0)
+                if (tabControl1.SelectedIndex == 2 && treeView1.SelectedNode.Level == 0)
                 {
                     cmiGroupStrayTracks_Click(this, null);
                 }

@@ -59,7 +59,7 @@ namespace NMJToolbox2
 
         private void btClose_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
         }
     }
 }

@@ -57,7 +57,7 @@ namespace NMJToolbox2
       {
         alSongs.Add(dr.Cells[0].Value.ToString());
       }
-      this.Hide();
+      this.DialogResult = DialogResult.OK;
     }
 
     void LoadTracks()
@@ -128,7 +128,7 @@ namespace NMJToolbox2
     {
       if (this.Visible)
       {
-        this.Hide();
+        this.DialogResult = DialogResult.Cancel;
       }
     }
 

@@ -27,7 +27,7 @@ namespace NMJToolbox2
     {
       // Taken as typed: not trimmed and possibly empty.
       PlaylistName = tbName.Text;
-      this.Hide();
+      this.DialogResult = DialogResult.OK;
     }
 
     private void btCancel_Click(object sender, System.EventArgs e)
