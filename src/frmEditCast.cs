@@ -83,7 +83,7 @@ namespace NMJToolbox2
 
         private void btExit_Click(object sender, EventArgs e)
         {
-            Hide();
+            DialogResult = DialogResult.OK;
         }
 
         private void btAddDirector_Click(object sender, EventArgs e)
