@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static NMJToolbox2.Tests.TestDb;
 
 namespace NMJToolbox2.Tests
 {
@@ -30,24 +31,6 @@ namespace NMJToolbox2.Tests
         internal static T Find<T>(Form f, string Name) where T : Control
         {
             return (T)f.Controls.Find(Name, true)[0];
-        }
-
-        internal static void Sql(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                new SQLiteCommand(sql, con).ExecuteNonQuery();
-            }
-        }
-
-        internal static string Scalar(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                return Convert.ToString(new SQLiteCommand(sql, con).ExecuteScalar());
-            }
         }
 
         /// <summary>Shows the form and lets its Shown handler run.</summary>
@@ -325,7 +308,7 @@ namespace NMJToolbox2.Tests
         public void Top250MarksTheOwnedFilmsAndFilesThemInItsGenre()
         {
             string db = TestDb.Create("dlgtop");
-            DialogTests.Sql(db, "INSERT INTO SHOWS (ID, TITLE, TTID, TITLE_TYPE) VALUES (1, 'Owned', 'tt0910001', '1'), (2, 'Not charted', 'tt0000009', '1')");
+            Sql(db, "INSERT INTO SHOWS (ID, TITLE, TTID, TITLE_TYPE) VALUES (1, 'Owned', 'tt0910001', '1'), (2, 'Not charted', 'tt0000009', '1')");
             DataTable dtTitles = NMJCommon.GetTable("SELECT ID, TITLE, TTID FROM SHOWS", db);
             using (Top250 f = new Top250 { sDBPath = db, dtMovies = dtTitles })
             {
@@ -343,7 +326,7 @@ namespace NMJToolbox2.Tests
                 Assert.StartsWith("Current IMDB Top Films - You have 1 of " + dg.Rows.Count, DialogTests.Find<GroupBox>(f, "groupBox1").Text);
                 DialogTests.Click(f, "btAddToGenre_Click");
             }
-            Assert.Equal("1", DialogTests.Scalar(db, "SELECT group_concat(SHOWS_ID) FROM SHOWS_GENRES JOIN VIDEO_GENRES ON VIDEO_GENRES.ID=GENRES_ID WHERE NAME='IMDB Top 250'"));
+            Assert.Equal("1", Scalar(db, "SELECT group_concat(SHOWS_ID) FROM SHOWS_GENRES JOIN VIDEO_GENRES ON VIDEO_GENRES.ID=GENRES_ID WHERE NAME='IMDB Top 250'"));
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Data.SQLite;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static NMJToolbox2.Tests.TestDb;
 
 namespace NMJToolbox2.Tests
 {
@@ -18,15 +19,6 @@ namespace NMJToolbox2.Tests
         private static T Find<T>(Form f, string Name) where T : Control
         {
             return (T)f.Controls.Find(Name, true)[0];
-        }
-
-        private static void Sql(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                new SQLiteCommand(sql, con).ExecuteNonQuery();
-            }
         }
 
         [Fact]

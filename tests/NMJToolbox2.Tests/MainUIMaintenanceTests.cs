@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static NMJToolbox2.Tests.MainWindow;
+using static NMJToolbox2.Tests.TestDb;
 
 namespace NMJToolbox2.Tests
 {
@@ -13,24 +14,6 @@ namespace NMJToolbox2.Tests
     public class MainUIMaintenanceTests
     {
         private const string Share = "/opt/sybhttpd/localhost.drives/NETWORK_SHARE/mainttest/";
-
-        private static void Sql(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                new SQLiteCommand(sql, con).ExecuteNonQuery();
-            }
-        }
-
-        private static string Scalar(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                return Convert.ToString(new SQLiteCommand(sql, con).ExecuteScalar());
-            }
-        }
 
         /// <summary>
         /// Runs Do while answering each modal window that opens with Answer, as MainWindow.Answering does,

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static NMJToolbox2.Tests.TestDb;
 
 namespace NMJToolbox2.Tests
 {
@@ -19,24 +20,6 @@ namespace NMJToolbox2.Tests
         private readonly PlayerStandIn player;
 
         public MainUIMediaTests(PlayerStandIn player) { this.player = player; }
-
-        private static string Scalar(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                return Convert.ToString(new SQLiteCommand(sql, con).ExecuteScalar());
-            }
-        }
-
-        private static void Sql(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                new SQLiteCommand(sql, con).ExecuteNonQuery();
-            }
-        }
 
         /// <summary>
         /// A media.db whose scan folder Films (movies, category 1) maps to /tmp/nmjtests/NAME/Films,

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
+using static NMJToolbox2.Tests.TestDb;
 
 namespace NMJToolbox2.Tests
 {
@@ -41,24 +42,6 @@ namespace NMJToolbox2.Tests
                 "INSERT INTO SONG_GENRES_SONGS (GENRES_ID, SONGS_ID) VALUES (1, 11), (1, 12), (1, 13);" +
                 "INSERT INTO SONG_GENRES_SONG_ALBUMS (GENRES_ID, ALBUMS_ID) VALUES (1, 1), (1, 2);");
             return db;
-        }
-
-        private static void Sql(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                new SQLiteCommand(sql, con).ExecuteNonQuery();
-            }
-        }
-
-        private static string Scalar(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                return Convert.ToString(new SQLiteCommand(sql, con).ExecuteScalar());
-            }
         }
 
         // The main window on the given tab (Mono raises no tab change on a window not shown).

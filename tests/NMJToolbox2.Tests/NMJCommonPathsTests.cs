@@ -3,21 +3,13 @@ using System.Data.SQLite;
 using System.IO;
 using System.Text;
 using Xunit;
+using static NMJToolbox2.Tests.TestDb;
 
 namespace NMJToolbox2.Tests
 {
     public class NMJCommonPathsTests
     {
         private const string Movies = "/opt/sybhttpd/localhost.drives/NETWORK_SHARE/pathtest/Movies/";
-
-        private static void Sql(string db, string sql)
-        {
-            using (var con = new SQLiteConnection("Data Source=" + TestDb.Unix(db)))
-            {
-                con.Open();
-                new SQLiteCommand(sql, con).ExecuteNonQuery();
-            }
-        }
 
         [Fact]
         public void PlayerPathMapsToWindowsAndBack_AndUnmappedGivesMinusOne()

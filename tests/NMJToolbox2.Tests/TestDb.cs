@@ -39,6 +39,26 @@ namespace NMJToolbox2.Tests
             return db;
         }
 
+        /// <summary>Runs SQL on a test's media.db.</summary>
+        public static void Sql(string db, string sql)
+        {
+            using (var con = new SQLiteConnection("Data Source=" + Unix(db)))
+            {
+                con.Open();
+                new SQLiteCommand(sql, con).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>The first value a query on a test's media.db gives, as text.</summary>
+        public static string Scalar(string db, string sql)
+        {
+            using (var con = new SQLiteConnection("Data Source=" + Unix(db)))
+            {
+                con.Open();
+                return Convert.ToString(new SQLiteCommand(sql, con).ExecuteScalar());
+            }
+        }
+
         /// <summary>The Unix form of a path that Create or a test wrote Windows-style.</summary>
         public static string Unix(string path) { return path.Replace('\\', '/'); }
     }
