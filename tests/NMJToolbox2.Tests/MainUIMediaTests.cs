@@ -209,6 +209,62 @@ namespace NMJToolbox2.Tests
         }
 
         [Fact]
+        public void RatingOverlayOfASavedRatingIsDrawnOnThePosterInItsCornerOnly()
+        {
+            string db = Library("media-overlay", "Alien.avi");
+            string folder = "/tmp/nmjtests/media-overlay/nmj_database/media/video/poster/";
+            Directory.CreateDirectory(folder);
+            frmMainUI f = MainWindow.Open(db);
+            Run(() => MainWindow.Click(f, "tsbVideoScan_Click"));
+            Size size = MainWindow.Get<Size>(f, "szPoster");
+            using (var bm = new Bitmap(size.Width, size.Height))
+            using (var g = Graphics.FromImage(bm))
+            {
+                g.Clear(Color.Gray);
+                bm.Save(folder + "alien.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+            Sql(db, "UPDATE VIDEO_POSTERS SET POSTER='nmj_database/media/video/poster/alien.jpg', THUMBNAIL=''");
+            Select(f, Scalar(db, "SELECT ID FROM SHOWS"));
+            // The rating as the user types and saves it: 7.2 selects rating_70.png.
+            MainWindow.Get<TextBox>(f, "tbShowRating").Text = "7.2";
+            Run(() => MainWindow.Click(f, "btSave_Click"));
+
+            // The shipped art is transparent: an opaque blue badge stands in for the test's length.
+            string art = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Overlays");
+            string badge = Path.Combine(art, "rating_70.png");
+            byte[] shipped = File.Exists(badge) ? File.ReadAllBytes(badge) : null;
+            Directory.CreateDirectory(art);
+            try
+            {
+                using (var bm = new Bitmap(60, 30))
+                using (var g = Graphics.FromImage(bm))
+                {
+                    g.Clear(Color.Blue);
+                    bm.Save(badge, System.Drawing.Imaging.ImageFormat.Png);
+                }
+                NMJCommon.UpdateParam("OverlayRatingPos", "1");
+                Run(() => MainWindow.Click(f, "cmAddRatingOverlay_Click"));
+                using (var img = (Bitmap)NMJCommon.ImageFromFile(folder + "alien.jpg", false))
+                {
+                    // Blue in the top right corner, grey beside and below the badge and in the middle.
+                    Color c = img.GetPixel(size.Width - 30, 15);
+                    Assert.True(c.B > 200 && c.R < 60, c.ToString());
+                    foreach (Point p in new[] { new Point(30, 15), new Point(size.Width - 30, 45), new Point(size.Width / 2, size.Height / 2) })
+                    {
+                        Color o = img.GetPixel(p.X, p.Y);
+                        Assert.True(Math.Abs(o.R - 128) < 12 && Math.Abs(o.B - 128) < 12, p + " " + o);
+                    }
+                }
+            }
+            finally
+            {
+                if (shipped != null) File.WriteAllBytes(badge, shipped); else File.Delete(badge);
+                NMJCommon.UpdateParam("OverlayRatingPos", "");
+                f.Dispose();
+            }
+        }
+
+        [Fact]
         public void RemotePlaysTheSelectedMovieOnTheChosenShare_ShowsItsStatusAndTracks_AndSaysWhenThePlayerIsGone()
         {
             // The stand-in's share Media is /tmp/nmjtests/player, whose media.db the window opens.

@@ -326,6 +326,32 @@ namespace NMJToolbox2.Tests
             finally { f.Dispose(); }
         }
 
+        [Fact]
+        public void Settings_LanguageFromTheMenuSetsTheCultureAndIsSaved_AndTheQueryLanguageFollowsItsCombo()
+        {
+            frmMainUI f = MainWindow.Open("");
+            System.Globalization.CultureInfo ui = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                MainWindow.Get<ToolStripComboBox>(f, "micboLanguage").SelectedIndex = 1;
+                Assert.Equal("de-DE", MainWindow.Get<System.Globalization.CultureInfo>(MainWindow.Get<object>(f, "cultureManager1"), "UICulture").Name);
+                Assert.Equal("de-DE", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+                Assert.Equal("de-DE", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
+                Assert.Equal("1", NMJCommon.GetParam("UILanguage", ""));
+                MainWindow.Get<ToolStripComboBox>(f, "tscboLanguage").SelectedIndex = 3;
+                Assert.Equal("de", MainWindow.Get<string>(f, "QueryLanguage"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = ui;
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                NMJCommon.UpdateParam("UILanguage", "");
+                NMJCommon.SaveParam();
+                f.Dispose();
+            }
+        }
+
         #endregion
     }
 
