@@ -119,7 +119,7 @@ namespace NMJToolbox2
                 // Colons are not allowed in Windows file names.
                 string sFileName = SectionType + "_" + NMJCommon.Now().Replace(":", "_") + ".csv";
                 saveFileDialog1.FileName = sFileName;
-                string sPath = Application.ExecutablePath;
+                string sPath = Application.ExecutablePath.Replace('/', '\\');
                 sPath = sPath.Substring(0, sPath.LastIndexOf(@"\"));
                 saveFileDialog1.InitialDirectory = sPath;
                 DialogResult result = new DialogResult();                

@@ -191,6 +191,45 @@ namespace NMJToolbox2.Tests
         }
 
         [Fact]
+        public void ReportWritesTheTickedColumnsOfEveryRowToTheFileChosen()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("ID"); dt.Columns.Add("TITLE"); dt.Columns.Add("YEAR");
+            dt.Rows.Add("1", "Film, One", "2001");
+            dt.Rows.Add("2", "Two \"Quoted\"", "2002");
+            string sFile = "/tmp/nmjtests/dlgreport.csv";
+            File.Delete(sFile);
+            using (frmReport f = new frmReport())
+            {
+                f.SectionType = "Movies";
+                f.dtData = dt;
+                f.Show();
+                Application.DoEvents();
+                DataGridView dg = Find<DataGridView>(f, "dgSelection");
+                dg[1, 0].Value = true;
+                dg[1, 1].Value = true;
+                // Mono's save dialog: its file name box is the one plain combo box that takes typing.
+                Dismiss(() => Click(f, "btCreateExecute_Click"), d =>
+                {
+                    FindAll<ComboBox>(d).Find(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = sFile;
+                    FindAll<Button>(d).Find(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                });
+            }
+            Assert.Equal(new[] { "REC_ID,TITLE", "=\"1\",=\"Film  One\"", "=\"2\",=\"Two \"\"Quoted\"\"\"" }, File.ReadAllLines(sFile));
+        }
+
+        private static System.Collections.Generic.List<T> FindAll<T>(Control Parent) where T : Control
+        {
+            var all = new System.Collections.Generic.List<T>();
+            foreach (Control c in Parent.Controls)
+            {
+                if (c is T) all.Add((T)c);
+                all.AddRange(FindAll<T>(c));
+            }
+            return all;
+        }
+
+        [Fact]
         public void EditCastSavesAnAddedAndARemovedCastMember_AndWantsASelectionToRemove()
         {
             string db = TestDb.Create("dlgcast");
