@@ -507,34 +507,41 @@ namespace NMJToolbox2
         }
 
         /// <summary>
-        /// Makes a new series, named after the one the node is in, with one season of the given number,
-        /// and returns their IDs.
+        /// Makes a season of the given number in the series SeriesID, or, when SeriesID is "", in a new
+        /// series named SeriesTitle, and returns the series' and the season's IDs.
         /// </summary>
-        private string[] CreateSeriesAndSeason(string SeriesTitle, string SeasonNo)
+        private string[] CreateSeriesAndSeason(string SeriesTitle, string SeasonNo, string SeriesID)
         {
             string sCreateTime = NMJCommon.Now();
             string sSeasonTitle = SeriesTitle + " " + tsmSeasonWording.Text + " " + SeasonNo;
             ArrayList alSQL = new ArrayList();
-            alSQL.Add(NMJCommon.SQL("INSERT INTO SHOWS (TITLE, SEARCH_TITLE, TOTAL_ITEM, RUNTIME, CREATE_TIME, UPDATE_STATE, TITLE_TYPE, RELEASE_DATE) VALUES(@p0, @p1, '0', '0', @p2, '6', '2', '9998-12-31')",
-                NMJCommon.MakeSafe(SeriesTitle), NMJCommon.ProcessArticle(NMJCommon.MakeSafe(SeriesTitle)), sCreateTime));
+            if (SeriesID == "")
+            {
+                alSQL.Add(NMJCommon.SQL("INSERT INTO SHOWS (TITLE, SEARCH_TITLE, TOTAL_ITEM, RUNTIME, CREATE_TIME, UPDATE_STATE, TITLE_TYPE, RELEASE_DATE) VALUES(@p0, @p1, '0', '0', @p2, '6', '2', '9998-12-31')",
+                    NMJCommon.MakeSafe(SeriesTitle), NMJCommon.ProcessArticle(NMJCommon.MakeSafe(SeriesTitle)), sCreateTime));
+            }
             alSQL.Add(NMJCommon.SQL("INSERT INTO SHOWS (TITLE, SEARCH_TITLE, TOTAL_ITEM, RUNTIME, CREATE_TIME, UPDATE_STATE, TITLE_TYPE, RELEASE_DATE) VALUES(@p0, @p1, '0', '0', @p2, '6', '5', '9998-12-31')",
                 NMJCommon.MakeSafe(sSeasonTitle), NMJCommon.ProcessArticle(NMJCommon.MakeSafe(sSeasonTitle)), sCreateTime));
             if (!NMJCommon.ExecuteSQL(alSQL, tbDBPath.Text))
             {
                 return null;
             }
-            string sSeriesID = NMJCommon.GetDBObject("SELECT ID FROM SHOWS WHERE CREATE_TIME=@p0 AND TITLE_TYPE='2' ORDER BY ID DESC", tbDBPath.Text, sCreateTime).ToString();
             string sSeasonID = NMJCommon.GetDBObject("SELECT ID FROM SHOWS WHERE CREATE_TIME=@p0 AND TITLE_TYPE='5' ORDER BY ID DESC", tbDBPath.Text, sCreateTime).ToString();
+            string[] saNew = SeriesID == "" ? new string[] { sSeasonID, NMJCommon.GetDBObject("SELECT ID FROM SHOWS WHERE CREATE_TIME=@p0 AND TITLE_TYPE='2' ORDER BY ID DESC", tbDBPath.Text, sCreateTime).ToString() } : new string[] { sSeasonID };
             alSQL.Clear();
-            foreach (string sID in new string[] { sSeriesID, sSeasonID })
+            foreach (string sID in saNew)
             {
                 alSQL.Add(NMJCommon.SQL("INSERT OR REPLACE INTO SYNOPSISES (ID, SUMMARY) VALUES(@p0, '')", sID));
                 alSQL.Add(NMJCommon.SQL("INSERT OR REPLACE INTO VIDEO_POSTERS (ID, CREATE_TIME) VALUES(@p0, @p1)", sID, sCreateTime));
             }
             NMJCommon.ExecuteSQL(alSQL, tbDBPath.Text);
-            NMJCommon.IndexTitle(sSeriesID, NMJCommon.MakeSafe(NMJCommon.ProcessArticle(SeriesTitle)), "2", tbDBPath.Text);
             NMJCommon.IndexTitle(sSeasonID, NMJCommon.MakeSafe(NMJCommon.ProcessArticle(sSeasonTitle)), "5", tbDBPath.Text);
-            return new string[] { sSeriesID, sSeasonID };
+            if (SeriesID == "")
+            {
+                SeriesID = saNew[1];
+                NMJCommon.IndexTitle(SeriesID, NMJCommon.MakeSafe(NMJCommon.ProcessArticle(SeriesTitle)), "2", tbDBPath.Text);
+            }
+            return new string[] { SeriesID, sSeasonID };
         }
 
         /// <summary>
@@ -544,22 +551,9 @@ namespace NMJToolbox2
         private void MoveEpisodes(TreeNode[] Episodes, string SeasonNo, bool NewSeries)
         {
             TreeNode tnSeason = Episodes[0].Parent, tnSeries = tnSeason.Parent;
-            string sSeriesID = tnSeries.Name, sSeasonID;
-            if (NewSeries)
-            {
-                string[] saIDs = CreateSeriesAndSeason(NMJCommon.MakeUnsafe(tnSeries.Text), SeasonNo);
-                if (saIDs == null) { return; }
-                sSeriesID = saIDs[0];
-                sSeasonID = saIDs[1];
-            }
-            else
-            {
-                string[] saIDs = CreateSeriesAndSeason(NMJCommon.MakeUnsafe(tnSeries.Text), SeasonNo);
-                if (saIDs == null) { return; }
-                //Only the season is wanted: the new series row goes again
-                DeleteSeriesRows(saIDs[0]);
-                sSeasonID = saIDs[1];
-            }
+            string[] saIDs = CreateSeriesAndSeason(NMJCommon.MakeUnsafe(tnSeries.Text), SeasonNo, NewSeries ? "" : tnSeries.Name);
+            if (saIDs == null) { return; }
+            string sSeriesID = saIDs[0], sSeasonID = saIDs[1];
             ArrayList alSQL = new ArrayList();
             foreach (TreeNode tnEpisode in Episodes)
             {
@@ -589,11 +583,6 @@ namespace NMJToolbox2
                 DeleteInProgress = false;
                 ExpandNode(sSeasonID, 1, true);
             }
-        }
-
-        private void DeleteSeriesRows(string SeriesID)
-        {
-            NMJCommon.ExecuteSQL(DeleteSeries(new ArrayList(), SeriesID), tbDBPath.Text);
         }
 
         /// <summary>Asks for the season number that moved episodes get; null when cancelled.</summary>
