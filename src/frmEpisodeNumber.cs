@@ -37,6 +37,12 @@ namespace NMJToolbox2
             tbEpisode.Text = sEpisodeNumber;
         }
 
+        /// <summary>Shows the window modally; called from background work, it comes up on the main window's thread.</summary>
+        public new DialogResult ShowDialog()
+        {
+            return NMJCommon.OnMainThread(base.ShowDialog);
+        }
+
         private void btOK_Click(object sender, EventArgs e)
         {
             sSeasonNumber = tbSeason.Text.Trim();

@@ -34,6 +34,12 @@ namespace NMJToolbox2
             }
         }
 
+        /// <summary>Shows the window modally; called from background work, it comes up on the main window's thread.</summary>
+        public new DialogResult ShowDialog()
+        {
+            return NMJCommon.OnMainThread(base.ShowDialog);
+        }
+
         private void btClose_Click(object sender, EventArgs e)
         {
             this.Close();

@@ -236,6 +236,8 @@ namespace NMJToolbox2.Tests
 
             Run(DialogResult.OK, () => Click(f, "findDuplicatesCurrentTabToolStripMenuItem_Click"), d =>
             {
+                // The worker's list comes up on the main window's thread (under Mono one on the worker's thread takes no input).
+                Assert.False(d.InvokeRequired);
                 if (d is frmErrorList) alFound = ((frmErrorList)d).alErrors;
                 return false;
             });

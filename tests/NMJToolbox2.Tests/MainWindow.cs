@@ -14,9 +14,10 @@ namespace NMJToolbox2.Tests
     {
         static MainWindow()
         {
-            // The tests keep their settings apart from a user's.
+            // The tests keep their settings apart from a user's, and each run starts from none.
             System.IO.Directory.CreateDirectory("/tmp/nmjtests");
             NMJCommon.ParamFile = "/tmp/nmjtests/settings.xml";
+            System.IO.File.Delete(NMJCommon.ParamFile);
         }
 
         /// <summary>A new main window (not shown) with the database at DBPath opened, or none when DBPath is "".</summary>
@@ -24,6 +25,9 @@ namespace NMJToolbox2.Tests
         {
             frmMainUI f = new frmMainUI(Args);
             CloseSplash(f);
+            // Showing the window picks the first query language when none was saved (frmMain_Shown).
+            ToolStripComboBox cbo = Get<ToolStripComboBox>(f, "tscboLanguage");
+            if (cbo.SelectedIndex < 0) cbo.SelectedIndex = 0;
             if (DBPath != "")
             {
                 if (!(bool)Call(f, "OpenPreviousDB", DBPath))
