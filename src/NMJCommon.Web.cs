@@ -73,14 +73,15 @@ namespace NMJToolbox2
         }
 
         /// <summary>
-        /// Downloads an image. OnUIThread is true when called on the window's own thread: a failed
-        /// download is then reported in a message box; from a background worker it only gives null.
+        /// Downloads an image, or reads it when URL is a local file. OnUIThread is true when called on
+        /// the window's own thread: a failed download is then reported in a message box; from a
+        /// background worker it only gives null.
         /// </summary>
         public static Image DownloadImage(string URL, bool OnUIThread)
         {
             try
             {
-                using (MemoryStream ms = new MemoryStream(WebGet(URL, 0)))
+                using (MemoryStream ms = new MemoryStream(File.Exists(URL) ? File.ReadAllBytes(URL) : WebGet(URL, 0)))
                 using (Image img = Image.FromStream(ms))
                 {
                     return new Bitmap(img);

@@ -208,7 +208,13 @@ namespace NMJToolbox2.Tests
 
             Assert.Equal("", NMJCommon.DownloadItem("http://downloads.example/files/missing.zip"));
             using (Image poster = NMJCommon.DownloadImage(NMJCommon.GetTVDBMirror() + "/banners/posters/78001-1.png", false))
+            {
                 Assert.Equal(new Size(20, 30), poster.Size);
+                // A local file (the image shown now, which the image dialog leaves alone) is read as it is.
+                poster.Save("/tmp/poster.png");
+                using (Image local = NMJCommon.DownloadImage("\\tmp\\poster.png", false))
+                    Assert.Equal(poster.Size, local.Size);
+            }
             Assert.Null(NMJCommon.DownloadImage(NMJCommon.GetTVDBMirror() + "/banners/posters/missing.png", false));
             Assert.Contains("tt0910003", NMJCommon.GetWebPage("http://www.imdb.com/chart/top"));
             Assert.Equal("", NMJCommon.GetWebPage("http://www.imdb.com/chart/none"));
