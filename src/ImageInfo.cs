@@ -11,6 +11,7 @@ namespace NMJToolbox2
     internal enum PropertyTagId
     {
         Camera_Model = 0x0110,
+        ResolutionUnit = 0x0128,
         DateTime = 0x0132,
         ExifExposureTime = 0x829A,
         ExifFNumber = 0x829D,

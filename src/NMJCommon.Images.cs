@@ -350,6 +350,15 @@ namespace NMJToolbox2
             {
                 return "";
             }
+            // libgdiplus hands the numbers over in the photo's byte order, GDI+ in the machine's. Its
+            // ResolutionUnit (1 to 3, added by libexif where the file lacks it) starts with 0 in a big-endian ("MM") photo.
+            byte[] bValue = (byte[])pi.Value.Clone();
+            PropertyItem piUnit = Info.GetProperty(PropertyTagId.ResolutionUnit);
+            int iSize = pi.Type == 3 ? 2 : 4;
+            for (int i = 0; piUnit != null && piUnit.Value[0] == 0 && pi.Type > 2 && i + iSize <= bValue.Length; i += iSize)
+            {
+                Array.Reverse(bValue, i, iSize);
+            }
             switch (pi.Type)
             {
                 case 2: // ASCII
@@ -360,13 +369,13 @@ namespace NMJToolbox2
                     }
                     return sText;
                 case 3: // SHORT
-                    return BitConverter.ToUInt16(pi.Value, 0).ToString();
+                    return BitConverter.ToUInt16(bValue, 0).ToString();
                 case 4: // LONG
-                    return BitConverter.ToUInt32(pi.Value, 0).ToString();
+                    return BitConverter.ToUInt32(bValue, 0).ToString();
                 case 5: // RATIONAL
                 case 10: // SRATIONAL
-                    double dNum = pi.Type == 5 ? BitConverter.ToUInt32(pi.Value, 0) : BitConverter.ToInt32(pi.Value, 0);
-                    double dDen = pi.Type == 5 ? BitConverter.ToUInt32(pi.Value, 4) : BitConverter.ToInt32(pi.Value, 4);
+                    double dNum = pi.Type == 5 ? BitConverter.ToUInt32(bValue, 0) : BitConverter.ToInt32(bValue, 0);
+                    double dDen = pi.Type == 5 ? BitConverter.ToUInt32(bValue, 4) : BitConverter.ToInt32(bValue, 4);
                     if (dDen == 0)
                     {
                         return "";

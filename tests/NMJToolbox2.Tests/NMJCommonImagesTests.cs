@@ -70,36 +70,46 @@ namespace NMJToolbox2.Tests
             Assert.Null(NMJCommon.MergeTwoImages(poster, null, 0, 3, new Size(220, 330)));
         }
 
-        // One IFD of a little-endian TIFF block placed at offset; values longer than 4 bytes follow it.
-        private static byte[] Ifd(int offset, params object[][] entries)
+        // A number's bytes in the TIFF block's byte order ("MM" is big-endian, "II" little-endian).
+        private static byte[] Order(bool mm, byte[] b)
+        {
+            if (mm) Array.Reverse(b);
+            return b;
+        }
+
+        // One IFD of a TIFF block placed at offset; values longer than 4 bytes follow it.
+        private static byte[] Ifd(bool mm, int offset, params object[][] entries)
         {
             MemoryStream ms = new MemoryStream();
             MemoryStream extra = new MemoryStream();
             BinaryWriter bw = new BinaryWriter(ms);
             int dataStart = offset + 2 + 12 * entries.Length + 4;
-            bw.Write((ushort)entries.Length);
+            bw.Write(Order(mm, BitConverter.GetBytes((ushort)entries.Length)));
             foreach (object[] e in entries)
             {
                 byte[] data = (byte[])e[3];
-                bw.Write((ushort)(int)e[0]); bw.Write((ushort)(int)e[1]); bw.Write((int)e[2]);
+                bw.Write(Order(mm, BitConverter.GetBytes((ushort)(int)e[0]))); bw.Write(Order(mm, BitConverter.GetBytes((ushort)(int)e[1]))); bw.Write(Order(mm, BitConverter.GetBytes((int)e[2])));
                 if (data.Length <= 4) { bw.Write(data); bw.Write(new byte[4 - data.Length]); }
-                else { bw.Write(dataStart + (int)extra.Length); extra.Write(data, 0, data.Length); }
+                else { bw.Write(Order(mm, BitConverter.GetBytes(dataStart + (int)extra.Length))); extra.Write(data, 0, data.Length); }
             }
             bw.Write(0);
             bw.Write(extra.ToArray());
             return ms.ToArray();
         }
 
-        private static byte[] Rational(int num, int den)
+        private static byte[] Rational(bool mm, int num, int den)
         {
             byte[] b = new byte[8];
-            BitConverter.GetBytes(num).CopyTo(b, 0);
-            BitConverter.GetBytes(den).CopyTo(b, 4);
+            Order(mm, BitConverter.GetBytes(num)).CopyTo(b, 0);
+            Order(mm, BitConverter.GetBytes(den)).CopyTo(b, 4);
             return b;
         }
 
-        [Fact]
-        public void ExifValuesOfAJpegAreReadAsText()
+        // A little-endian ("II") and a big-endian ("MM") EXIF block give the same values.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ExifValuesOfAJpegAreReadAsText(bool mm)
         {
             // The program saves the photo; ".jpg" is added to a name without it.
             string path = NMJCommon.saveJpeg(Folder("exif") + "\\photo", Solid(16, 16, Color.Gray), 90);
@@ -108,18 +118,18 @@ namespace NMJToolbox2.Tests
             // libgdiplus can't set property items on a Bitmap, so the EXIF block is written into the file.
             byte[] model = Encoding.ASCII.GetBytes("TestCam\0");
             byte[] date = Encoding.ASCII.GetBytes("2021:06:05 14:30:00\0");
-            byte[] ifd0Probe = Ifd(8, new object[] { 0x110, 2, model.Length, model }, new object[] { 0x132, 2, date.Length, date }, new object[] { 0x8769, 4, 1, new byte[4] });
+            byte[] ifd0Probe = Ifd(mm, 8, new object[] { 0x110, 2, model.Length, model }, new object[] { 0x132, 2, date.Length, date }, new object[] { 0x8769, 4, 1, new byte[4] });
             int exifOffset = 8 + ifd0Probe.Length;
-            byte[] ifd0 = Ifd(8, new object[] { 0x110, 2, model.Length, model }, new object[] { 0x132, 2, date.Length, date }, new object[] { 0x8769, 4, 1, BitConverter.GetBytes(exifOffset) });
-            byte[] exif = Ifd(exifOffset,
-                new object[] { 0x829A, 5, 1, Rational(10, 2500) },
-                new object[] { 0x829D, 5, 1, Rational(28, 10) },
-                new object[] { 0x8827, 3, 1, BitConverter.GetBytes((ushort)200) },
-                new object[] { 0x9209, 3, 1, BitConverter.GetBytes((ushort)16) },
-                new object[] { 0x920A, 5, 1, Rational(500, 10) });
+            byte[] ifd0 = Ifd(mm, 8, new object[] { 0x110, 2, model.Length, model }, new object[] { 0x132, 2, date.Length, date }, new object[] { 0x8769, 4, 1, Order(mm, BitConverter.GetBytes(exifOffset)) });
+            byte[] exif = Ifd(mm, exifOffset,
+                new object[] { 0x829A, 5, 1, Rational(mm, 10, 2500) },
+                new object[] { 0x829D, 5, 1, Rational(mm, 28, 10) },
+                new object[] { 0x8827, 3, 1, Order(mm, BitConverter.GetBytes((ushort)200)) },
+                new object[] { 0x9209, 3, 1, Order(mm, BitConverter.GetBytes((ushort)16)) },
+                new object[] { 0x920A, 5, 1, Rational(mm, 500, 10) });
             MemoryStream app1 = new MemoryStream();
-            app1.Write(Encoding.ASCII.GetBytes("Exif\0\0II*\0"), 0, 10);
-            app1.Write(BitConverter.GetBytes(8), 0, 4);
+            app1.Write(Encoding.ASCII.GetBytes(mm ? "Exif\0\0MM\0*" : "Exif\0\0II*\0"), 0, 10);
+            app1.Write(Order(mm, BitConverter.GetBytes(8)), 0, 4);
             app1.Write(ifd0, 0, ifd0.Length);
             app1.Write(exif, 0, exif.Length);
             byte[] jpeg = File.ReadAllBytes(TestDb.Unix(path));
