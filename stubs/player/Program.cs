@@ -1,8 +1,9 @@
 // Stand-in for the network media player's remote-control interface (HTTP on port 8008), which is a
-// device and can't be had here. It listens on 127.0.0.1 and keeps one player's state: its shares
-// and the jukebox database (nmj_database/media.db) on each, the file playing with the play queue,
-// speed, position, mute, the audio tracks and the subtitle tracks. Each command is answered from
-// that state in the player's XML form (<theDavidBox> ... <returnValue>).
+// device and can't be had here. It listens on 127.0.0.1 and on the addresses of this machine's name
+// (which the program finds players by) and keeps one player's state: its shares and the jukebox
+// database (nmj_database/media.db) on each, the file playing with the play queue, speed, position,
+// mute, the audio tracks and the subtitle tracks. Each command is answered from that state in the
+// player's XML form (<theDavidBox> ... <returnValue>).
 //
 //   dotnet run --project stubs/player -- --share NAME=FOLDER [--share ...] [--port 8008] [--audio English,French]
 //
@@ -57,14 +58,17 @@ internal static class Program
             }
             else { Console.Error.WriteLine("unknown option " + args[i]); return 2; }
         }
-        // A plain HTTP server on the loopback address that answers whatever host name the program
-        // used (it finds players by machine name).
-        TcpListener listener = new TcpListener(IPAddress.Loopback, port);
-        listener.Start();
-        Console.WriteLine("player stand-in listening on 127.0.0.1:" + port);
+        // A plain HTTP server on the loopback address and on every address this machine's name
+        // resolves to (the program finds players by machine name), answering whatever host name it used.
+        List<TcpListener> listeners = Dns.GetHostAddresses(Dns.GetHostName()).Append(IPAddress.Loopback).Distinct()
+            .Select(address => new TcpListener(address, port)).ToList();
+        listeners.ForEach(l => l.Start());
+        Console.WriteLine("player stand-in listening on " + string.Join(", ", listeners.Select(l => l.LocalEndpoint)));
         while (true)
         {
-            using (TcpClient client = listener.AcceptTcpClient())
+            List<Socket> ready = listeners.Select(l => l.Server).ToList();
+            Socket.Select(ready, null, null, -1);
+            using (TcpClient client = listeners.First(l => l.Server == ready[0]).AcceptTcpClient())
             using (NetworkStream stream = client.GetStream())
             {
                 StreamReader reader = new StreamReader(stream, Encoding.ASCII);
