@@ -435,6 +435,7 @@ namespace NMJToolbox2
                         {
                             iTab = tabControl1.SelectedIndex;
                         }
+                        NMJCommon.ExecuteSQL("DELETE FROM SONG_PLS_ITEM WHERE SONGS_ID=@p0", DBConn, TrackID);
                         this.RenumberPlaylist(dr1["PLS_ID"].ToString(), iTab);
                     }
                 }

@@ -197,6 +197,8 @@ namespace NMJToolbox2.Tests
                 "INSERT INTO SONGS (ID, TITLE, PATH) VALUES (21, 'Here', '" + Share + "Album/01 Here.mp3'), (22, 'Gone', '" + Share + "Album/02 Gone.mp3'), " +
                 "(23, 'Offline', '/opt/sybhttpd/localhost.drives/USB/x.mp3');" +
                 "INSERT INTO SONG_ALBUMS_SONGS (ALBUMS_ID, SONGS_ID) VALUES (5, 21), (5, 22), (5, 23);" +
+                "INSERT INTO SONG_PLS (ID, NAME, TOTAL_ITEM) VALUES (7, 'Mix', 3);" +
+                "INSERT INTO SONG_PLS_ITEM (ID, PLS_ID, SONGS_ID, SEQUENCE) VALUES (1, 7, 21, '1'), (2, 7, 22, '2'), (3, 7, 23, '3');" +
                 "INSERT INTO PHOTO_ALBUMS (ID, TITLE) VALUES (8, 'Album');" +
                 "INSERT INTO PHOTOS (ID, TITLE, PATH, CAPTURE_TIME) VALUES (31, 'kept', '" + Share + "Album/kept.jpg', '2024-05-01 10:00:00'), (32, 'gone', '" + Share + "Album/gone.jpg', '2024-05-02 10:00:00');" +
                 "INSERT INTO PHOTO_ALBUMS_PHOTOS (PHOTO_ALBUMS_ID, PHOTOS_ID) VALUES (8, 31), (8, 32);");
@@ -212,6 +214,8 @@ namespace NMJToolbox2.Tests
                 Assert.Equal("11", Scalar(db, "SELECT GROUP_CONCAT(ID) FROM VIDEOS"));
                 Assert.Equal("21,23", Scalar(db, "SELECT GROUP_CONCAT(ID) FROM (SELECT ID FROM SONGS ORDER BY ID)"));
                 Assert.Equal("5", Scalar(db, "SELECT GROUP_CONCAT(ID) FROM SONG_ALBUMS"));
+                // The playlist keeps the other two tracks, renumbered.
+                Assert.Equal("21:1,23:2|2", Scalar(db, "SELECT GROUP_CONCAT(SONGS_ID || ':' || SEQUENCE) || '|' || (SELECT TOTAL_ITEM FROM SONG_PLS) FROM (SELECT * FROM SONG_PLS_ITEM ORDER BY ID)"));
                 Assert.Equal("31|8", Scalar(db, "SELECT GROUP_CONCAT(ID) || '|' || (SELECT GROUP_CONCAT(ID) FROM PHOTO_ALBUMS) FROM PHOTOS"));
                 f.Dispose();
             }
