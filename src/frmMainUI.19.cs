@@ -743,7 +743,7 @@ namespace NMJToolbox2
                 string sSQL;
                 sSQL = "INSERT INTO PHOTO_ALBUMS (TITLE,SEARCH_TITLE,PATH,TOTAL_ITEM,CREATE_TIME) VALUES('" + AlbumName + "','" + AlbumName + "','" + AlbumName + "','0','" + sTime + "')";
                 NMJCommon.ExecuteSQL(sSQL, tbDBPath.Text);
-                sSQL = "SELECT ID FROM PHOTO_ALBUMS WHERE CREATE_TIME='" + sTime + "' LIMIT 1";
+                sSQL = "SELECT ID FROM PHOTO_ALBUMS WHERE CREATE_TIME='" + sTime + "' ORDER BY ID DESC LIMIT 1";
                 object intTemp = NMJCommon.GetDBObject(sSQL, tbDBPath.Text);
                 AlbumID = intTemp.ToString();
             }

@@ -125,6 +125,8 @@ namespace NMJToolbox2.Tests
             Mp3(dir + "01.mp3", "Blue", "The Band", "First");
             File.WriteAllText(dir + "02.mp3", "no tag");
             NewJpeg(dir + "Beach.jpg", 40, 30);
+            Directory.CreateDirectory(dir + "Shore");
+            NewJpeg(dir + "Shore/Dune.jpg", 40, 30);
             Sql(db, "UPDATE SCAN_DIRS SET CATEGORY='25'");
             frmMainUI f = MainWindow.Open(db);
             string report = "";
@@ -141,7 +143,8 @@ namespace NMJToolbox2.Tests
             Assert.Equal(Share + "media-scan/Films/Alien.avi", Scalar(db, "SELECT PATH FROM VIDEOS"));
             Assert.Equal("Blue|First", Scalar(db, "SELECT SONG_ALBUMS.TITLE || '|' || SONGS.TITLE FROM SONG_ALBUMS, SONGS, SONG_ALBUMS_SONGS WHERE SONGS_ID=SONGS.ID AND ALBUMS_ID=SONG_ALBUMS.ID"));
             Assert.Equal("1", Scalar(db, "SELECT COUNT(*) FROM SONGS"));
-            Assert.Equal("Films|" + Share + "media-scan/Films/Beach.jpg", Scalar(db, "SELECT PHOTO_ALBUMS.TITLE || '|' || PHOTOS.PATH FROM PHOTO_ALBUMS, PHOTOS, PHOTO_ALBUMS_PHOTOS WHERE PHOTOS_ID=PHOTOS.ID AND PHOTO_ALBUMS_ID=PHOTO_ALBUMS.ID"));
+            // Each folder its own album, though both are made within the same second.
+            Assert.Equal("Films|" + Share + "media-scan/Films/Beach.jpg," + "Shore|" + Share + "media-scan/Films/Shore/Dune.jpg", Scalar(db, "SELECT GROUP_CONCAT(P) FROM (SELECT PHOTO_ALBUMS.TITLE || '|' || PHOTOS.PATH AS P FROM PHOTO_ALBUMS, PHOTOS, PHOTO_ALBUMS_PHOTOS WHERE PHOTOS_ID=PHOTOS.ID AND PHOTO_ALBUMS_ID=PHOTO_ALBUMS.ID ORDER BY P)"));
 
             // NFO export of the movies, as ticked in its dialog.
             Run(() => MainWindow.Click(f, "miBulkExportnfoFiles_Click"), d =>
