@@ -179,14 +179,16 @@ namespace NMJToolbox2.Tests
             MainUIVideoTests.Query(db, "UPDATE SHOWS SET RATING=0 WHERE ID IN (1, 10); UPDATE SYNOPSISES SET SUMMARY='' WHERE ID IN (1, 10); DELETE FROM SHOWS_PERSONS; DELETE FROM SHOWS_KEYWORDS");
             frmMainUI f = MainUIStartTests.Shown(db);
             MainWindow.Get<ToolStripMenuItem>(f, "tsmUseIMDBRating").Checked = true;
+            MainWindow.Get<ToolStripComboBox>(f, "tscboLanguage").SelectedIndex = 0;
             MainUIVideoTests.Select(f, 0, "1");
             MainUIStartTests.Modal(null, () => MainWindow.Click(f, "tsbTMDB_Click"));
             MainUIVideoTests.Select(f, 1, "10");
             MainUIStartTests.Modal(null, () => MainWindow.Click(f, "tsbQueryTVDB_Click"));
             f.Dispose();
 
-            // The movie: the movie site's details, the rating from the title page (7.9, not the site's 7.4).
-            Assert.Equal("7.9|A harbour pilot finds a drowned ledger that names half the town.", MainUIVideoTests.Scalar(db, "SELECT CAST(RATING AS TEXT) || '|' || SUMMARY FROM SHOWS JOIN SYNOPSISES USING (ID) WHERE ID=1"));
+            // The movie: the movie site's details, the rating from the title page (7.9, not the site's 7.4),
+            // the certificate and release date of the query language's country (en-GB: GB).
+            Assert.Equal("7.9|A harbour pilot finds a drowned ledger that names half the town.|12A|2004-07-02", MainUIVideoTests.Scalar(db, "SELECT CAST(RATING AS TEXT) || '|' || SUMMARY || '|' || PARENTAL_CONTROL || '|' || RELEASE_DATE FROM SHOWS JOIN SYNOPSISES USING (ID) WHERE ID=1"));
             Assert.Equal("corruption|harbour|small town", MainUIVideoTests.Scalar(db, "SELECT GROUP_CONCAT(KEYWORD, '|') FROM (SELECT KEYWORD FROM KEYWORDS JOIN SHOWS_KEYWORDS ON KEYWORDS_ID=KEYWORDS.ID WHERE SHOWS_ID=1 ORDER BY KEYWORD)"));
             Assert.Contains("Tomas Reyna", MainUIVideoTests.Scalar(db, "SELECT GROUP_CONCAT(NAME) FROM VIDEO_PERSONS JOIN SHOWS_PERSONS ON PERSONS_ID=VIDEO_PERSONS.ID WHERE SHOWS_ID=1").ToString());
             // The series: the TV site's id and overview, the rating from the title page; the episodes' ids.
