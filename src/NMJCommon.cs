@@ -145,7 +145,7 @@ namespace NMJToolbox2
 
         /// <summary>
         /// The rows of a query. Columns with the same name in a join come back as NAME, NAME1, ...
-        /// On an error the table is empty.
+        /// On an error the table is empty, with the error message in its ExtendedProperties["Error"].
         /// </summary>
         public static DataTable GetTable(string SQL, string DBPath, params object[] Parameters)
         {
@@ -166,6 +166,7 @@ namespace NMJToolbox2
             {
                 LogError(SQL, ex);
                 dt = new DataTable();
+                dt.ExtendedProperties["Error"] = ex.Message;
             }
             return dt;
         }

@@ -30,6 +30,8 @@ namespace NMJToolbox2
                 if (sVerb == "SELECT" || sVerb == "PRAGMA" || sVerb == "WITH" || sVerb == "EXPLAIN")
                 {
                     DataTable dt = NMJCommon.GetTable(sSQL, DBPath);
+                    if (dt.ExtendedProperties["Error"] != null)
+                        throw new Exception(dt.ExtendedProperties["Error"].ToString());
                     dgvResults.DataSource = dt;
                     lbStatus.Text = dt.Rows.Count.ToString() + " rows";
                 }

@@ -39,6 +39,11 @@ namespace NMJToolbox2.Tests
                 Find<TextBox>(f, "tbSQL").Text = "UPDATE VIDEO_GENRES SET NOSUCH=1";
                 Click(f, "btRun_Click");
                 Assert.StartsWith(strings.InvalidSQL, Find<Label>(f, "lbStatus").Text);
+                // So is a query, with the database's reason.
+                Find<TextBox>(f, "tbSQL").Text = "SELECT * FROM NOSUCH";
+                Click(f, "btRun_Click");
+                Assert.StartsWith(strings.InvalidSQL, Find<Label>(f, "lbStatus").Text);
+                Assert.Contains("no such table: NOSUCH", Find<Label>(f, "lbStatus").Text);
             }
         }
 
