@@ -406,7 +406,7 @@ namespace NMJToolbox2
                                     if (dra.Length > 0)
                                     {
                                         dsPlayback = NMJCommon.TheDavidBox(cboPCH.Text, "PlayFile",
-                                                                    cboDBShare.Text + "|v" + dra[0]["FILE_ID"].ToString() + "|all");
+                                                                    cboDBShare.Text + "|v" + dra[0][26].ToString() + "|all");
                                     }
 
                                 }
@@ -415,12 +415,12 @@ namespace NMJToolbox2
                                     if (Multiplay)
                                     {
                                         dsPlayback = NMJCommon.TheDavidBox(cboPCH.Text, "PlayFile",
-                                               cboDBShare.Text + "|v" + drSavedRow["FILE_ID"].ToString() + "|all");
+                                               cboDBShare.Text + "|v" + drSavedRow[26].ToString() + "|all");
                                     }
                                     else
                                     {
                                         dsPlayback = NMJCommon.TheDavidBox(cboPCH.Text, "PlayFile",
-                                               cboDBShare.Text + "|v" + drSavedRow["FILE_ID"].ToString() + "|single");
+                                               cboDBShare.Text + "|v" + drSavedRow[26].ToString() + "|single");
                                         cmiTVWatched_Click(null, null);
                                     }
                                 }
