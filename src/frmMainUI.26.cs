@@ -559,6 +559,7 @@ namespace NMJToolbox2
       this.cmiMoviePlay = new ToolStripMenuItem();
       this.toolStripSeparator13 = new ToolStripSeparator();
       this.cmiMovieToNewTv = new ToolStripMenuItem();
+      this.tsMovieToExistTv = new ToolStripMenuItem();
       this.cmiMoveToNewMovieEntry = new ToolStripMenuItem();
       this.toolStripSeparator25 = new ToolStripSeparator();
       this.cmiResetMovieVideoPlayCount = new ToolStripMenuItem();

@@ -261,6 +261,7 @@ namespace NMJToolbox2
             this.cmiMoviePlay,
             this.toolStripSeparator13,
             this.cmiMovieToNewTv,
+            this.tsMovieToExistTv,
             this.cmiMoveToNewMovieEntry,
             this.toolStripSeparator25,
             this.cmiResetMovieVideoPlayCount,
@@ -291,6 +292,12 @@ namespace NMJToolbox2
             this.cmiMovieToNewTv.Name = "cmiMovieToNewTv";
             resources.ApplyResources(this.cmiMovieToNewTv, "cmiMovieToNewTv");
             this.cmiMovieToNewTv.Click += new System.EventHandler(this.cmiMovieToNewTv_Click);
+            // 
+            // tsMovieToExistTv
+            // 
+            this.tsMovieToExistTv.Name = "tsMovieToExistTv";
+            resources.ApplyResources(this.tsMovieToExistTv, "tsMovieToExistTv");
+            this.tsMovieToExistTv.Click += new System.EventHandler(this.tsMovieToExistTv_Click);
             // 
             // cmiMoveToNewMovieEntry
             // 

@@ -552,6 +552,7 @@ namespace NMJToolbox2
         private System.Windows.Forms.ToolStripMenuItem tsmAllowPrompts;
         private System.Windows.Forms.ToolStripMenuItem tsmCheckForUpdatesAtStartup;
         private System.Windows.Forms.ToolStripMenuItem tsmDontProcessArticle;
+        private System.Windows.Forms.ToolStripMenuItem tsMovieToExistTv;
         private System.Windows.Forms.ToolStripMenuItem tsmRemoveDeletedAll;
         private System.Windows.Forms.ToolStripMenuItem tsmRemoveDeletedMusic;
         private System.Windows.Forms.ToolStripMenuItem tsmRemoveDeletedPhoto;
