@@ -688,8 +688,8 @@ namespace NMJToolbox2
                 }
 
                 alSQL.Add("UPDATE SONGS SET " +
-                    "TITLE='" + NMJCommon.MakeSafe(NMJCommon.ProcessArticle(sTrackTitle)) + "'," +
-                    "SEARCH_TITLE='" + NMJCommon.MakeSafe(alMIL[1].ToString()) + "'," +
+                    "TITLE='" + NMJCommon.MakeSafe(sTrackTitle) + "'," +
+                    "SEARCH_TITLE='" + NMJCommon.MakeSafe(NMJCommon.ProcessArticle(alMIL[1].ToString())) + "'," +
                     "RUNTIME='" + NMJCommon.MakeSafe(alMIL[4].ToString()) + "'," +
                     "FORMAT='" + NMJCommon.MakeSafe(alMIL[3].ToString()) + "'," +
                     "SIZE='" + NMJCommon.MakeSafe(alMIL[5].ToString()) + "'," +

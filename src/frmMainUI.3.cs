@@ -616,10 +616,7 @@ namespace NMJToolbox2
                                 tbTrackSearchTitle.Text = NMJCommon.MakeUnsafe(drSavedRow[2].ToString());
                                 tbTrackSize.Text = drSavedRow[11].ToString();
                                 toolStripStatusLabel2.Text = drSavedRow[3].ToString();
-                                // Unlike the video dates, this parse is not guarded, so an
-                                // unparsable track date throws and ends up in the caller's error
-                                // message box.
-                                dtpTrackReleased.Text = NMJCommon.DateToString(Convert.ToDateTime(drSavedRow[15].ToString(), new System.Globalization.CultureInfo("en-GB")), false);
+                                dtpTrackReleased.Value = NMJCommon.StringToDate(drSavedRow[15].ToString(), true);
                                 toolStrip1.Update();
                             }
                             else

@@ -548,7 +548,7 @@ namespace NMJToolbox2
                     }
                     else
                     {
-                        if (dtpTrackReleased.Text != NMJCommon.DateToString(Convert.ToDateTime(drSavedRow[15].ToString(), new System.Globalization.CultureInfo("en-GB")), false) ||
+                        if (dtpTrackReleased.Text != NMJCommon.DateToString(NMJCommon.StringToDate(drSavedRow[15].ToString(), true), false) ||
                             tbTrackBitrate.Text != drSavedRow[13].ToString() || tbTrackFormat.Text != drSavedRow[7].ToString() ||
                             tbTrackNumber.Text != drSavedRow[14].ToString() || tbTrackPath.Text != drSavedRow[3].ToString() ||
                             tbTrackPlayCount.Text != drSavedRow[12].ToString() || tbTrackRating.Text != drSavedRow[9].ToString() ||

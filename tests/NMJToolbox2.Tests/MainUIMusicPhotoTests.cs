@@ -165,16 +165,20 @@ namespace NMJToolbox2.Tests
         public void TrackMediaInfoIsReadFromTheAudioFile()
         {
             string db = Music("music-mi");
-            Wav("/tmp/nmjtests/music-mi/Media/Blue/01.wav", "First Light", 2000);
+            Wav("/tmp/nmjtests/music-mi/Media/Blue/01.wav", "The First Light", 2000);
+            // A year alone, as tags give it: the track is shown and left without a date error.
+            Sql(db, "UPDATE SONGS SET RELEASE_DATE='2001' WHERE ID=11");
             frmMainUI f = Open(db, 2);
-            Assert.Empty(MainWindow.Answering(DialogResult.Yes, () =>
+            Assert.DoesNotContain(strings.Error, MainWindow.Answering(DialogResult.No, () =>
             {
+                Select(f, "11", 1);
+                Select(f, "12", 1);
                 Select(f, "11", 1);
                 MainWindow.Click(f, "tsbMediaInfoUpdate_Click");
             }));
-            Assert.Equal("First Light|Wave|2|" + new FileInfo("/tmp/nmjtests/music-mi/Media/Blue/01.wav").Length + "|2003-04-05",
-                Scalar(db, "SELECT TITLE || '|' || FORMAT || '|' || RUNTIME || '|' || SIZE || '|' || RELEASE_DATE FROM SONGS WHERE ID=11"));
-            Assert.Equal("First Light", MainWindow.Get<TreeView>(f, "treeView1").SelectedNode.Text);
+            Assert.Equal("The First Light|First Light|Wave|2|" + new FileInfo("/tmp/nmjtests/music-mi/Media/Blue/01.wav").Length + "|2003-04-05",
+                Scalar(db, "SELECT TITLE || '|' || SEARCH_TITLE || '|' || FORMAT || '|' || RUNTIME || '|' || SIZE || '|' || RELEASE_DATE FROM SONGS WHERE ID=11"));
+            Assert.Equal("The First Light", MainWindow.Get<TreeView>(f, "treeView1").SelectedNode.Text);
             f.Dispose();
         }
 
