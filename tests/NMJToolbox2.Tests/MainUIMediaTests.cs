@@ -311,6 +311,19 @@ namespace NMJToolbox2.Tests
             MainWindow.Click(f, "btRemStop_Click");
             Assert.Equal(strings.PlaybackStatus + ": " + strings.Idle, status.Text);
 
+            // A TV episode plays its own file (video 100 of show 102).
+            Sql(db, "INSERT INTO SHOWS (ID, TITLE, TITLE_TYPE) VALUES (100, 'The Quarry', '2'), (101, 'The Quarry Season 1', '5'), (102, 'Chalk', '3');" +
+                "INSERT INTO VIDEOS (ID, PATH) VALUES (100, '" + PlayerStandIn.Share + "TV/Chalk.mkv'); INSERT INTO SHOWS_VIDEOS (SHOWS_ID, VIDEOS_ID) VALUES (102, 100);" +
+                "INSERT INTO SYNOPSISES (ID) VALUES (100), (101), (102); INSERT INTO VIDEO_PROPERTIES (ID) VALUES (100);" +
+                "INSERT INTO EPISODES (EPISODE_ID, SERIES_ID, SEASON_ID, SEASON, EPISODE) VALUES (102, 100, 101, '1', '1')");
+            TabControl tabs = MainWindow.Get<TabControl>(f, "tabControl1");
+            Assert.NotEqual(IntPtr.Zero, tabs.Handle);
+            tabs.SelectedIndex = 1;
+            Select(f, "102");
+            MainWindow.Click(f, "btRemPlay_Click");
+            MainWindow.Click(f, "btRefreshRemInfo_Click");
+            Assert.Contains("Title: Chalk.mkv", status.Text);
+
             // A player that no longer answers: the window says so rather than showing a status.
             pch.Text = "127.0.0.1:1";
             Assert.Single(Run(() => MainWindow.Click(f, "btRefreshRemInfo_Click")));

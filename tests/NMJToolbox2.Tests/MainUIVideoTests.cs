@@ -167,6 +167,29 @@ namespace NMJToolbox2.Tests
             Assert.NotEqual(10L, Scalar(db, "SELECT SERIES_ID FROM EPISODES WHERE EPISODE_ID=15"));
             Assert.Equal(0L, Scalar(db, "SELECT COUNT(*) FROM SHOWS WHERE ID=12"));
         }
+
+        [Fact]
+        public void MoviesMoveToAnExistingOrANewTVShow()
+        {
+            string db = TestDb.Sample("video-movietotv");
+            frmMainUI f = MainUIStartTests.Shown(db);
+            // Orchard Street's file, from its context menu, becomes episode 3 of The Quarry Season 1.
+            Select(f, 0, "2", "3");
+            MainUIStartTests.Modal(w =>
+            {
+                MainWindow.Get<ComboBox>(w, "cboSeries").SelectedItem = "The Quarry";
+                MainWindow.Get<ComboBox>(w, "cboSeason").SelectedItem = "The Quarry Season 1";
+                Set(w, "tbEpisodeNo", "3"); MainWindow.Click(w, "btOK_Click"); return true;
+            }, () => MainWindow.Get<ToolStripMenuItem>(f, "tsMovieToExistTv").PerformClick());
+            Assert.Equal("3|10|11|1|3", Scalar(db, "SELECT TITLE_TYPE || '|' || SERIES_ID || '|' || SEASON_ID || '|' || SEASON || '|' || EPISODE FROM SHOWS JOIN EPISODES ON EPISODE_ID=SHOWS.ID WHERE SHOWS.ID=2"));
+            Assert.Equal("4|3", Scalar(db, "SELECT (SELECT TOTAL_ITEM FROM SHOWS WHERE ID=10) || '|' || (SELECT TOTAL_ITEM FROM SHOWS WHERE ID=11)"));
+
+            // Lantern Season's one file to a new show: a season of one episode.
+            Select(f, 0, "3", "4");
+            MainWindow.Click(f, "cmiMovieToNewTv_Click");
+            f.Dispose();
+            Assert.Equal("1", Scalar(db, "SELECT TOTAL_ITEM FROM SHOWS JOIN EPISODES ON SEASON_ID=SHOWS.ID JOIN SHOWS_VIDEOS ON SHOWS_ID=EPISODE_ID WHERE VIDEOS_ID=4").ToString());
+        }
     }
 
     /// <summary>Job 10: the online lookups of the video tabs, against the web stand-in.</summary>
