@@ -128,7 +128,7 @@ namespace NMJToolbox2
                 AddAlbum(tbTitle.Text.Trim(), tbArtist.Text.Trim(), tbGenre.Text.Trim() == "" ? "General" : tbGenre.Text.Trim());
                 Updated = true;
                 Cursor = Cursors.Default;
-                Hide();
+                DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
@@ -215,7 +215,7 @@ namespace NMJToolbox2
         private void btCancel_Click(object sender, EventArgs e)
         {
             Updated = false;
-            Hide();
+            DialogResult = DialogResult.Cancel;
         }
     }
 }

@@ -445,7 +445,7 @@ namespace NMJToolbox2
             string CreateDate = NMJCommon.Now();
             if (MyDialogResult == DialogResult.OK)
             {
-                string[] myPath = NMJCommon.WindowsToPCHPath(openFileDialog1.FileName, tbDBPath.Text);
+                string[] myPath = NMJCommon.WindowsToPCHPath(openFileDialog1.FileName.Replace('/', '\\'), tbDBPath.Text);
                 string SelectedFile = openFileDialog1.FileName;
 
                 if (SelectedFile != "")

@@ -306,7 +306,7 @@ namespace NMJToolbox2
             DialogResult dr = this.openFileDialog1.ShowDialog();
             if (((dr == DialogResult.OK) && (this.openFileDialog1.FileNames.Length > 0)))
             {
-                string[] fileNames = this.openFileDialog1.FileNames;
+                string[] fileNames = Array.ConvertAll(this.openFileDialog1.FileNames, s => s.Replace('/', '\\'));
                 Array.Sort(fileNames);
                 this.BackWorkAddTVEpisodes(this.treeView1.SelectedNode.Parent.Name, this.treeView1.SelectedNode.Name, fileNames, strAddIMDBID);
             }
@@ -334,7 +334,7 @@ namespace NMJToolbox2
             DialogResult dr = this.openFileDialog1.ShowDialog();
             if (((dr == DialogResult.OK) && (this.openFileDialog1.FileNames.Length > 0)))
             {
-                string[] fileNames = this.openFileDialog1.FileNames;
+                string[] fileNames = Array.ConvertAll(this.openFileDialog1.FileNames, s => s.Replace('/', '\\'));
                 Array.Sort(fileNames);
                 BackWorkAddTVEpisodes(this.treeView1.SelectedNode.Name, "", fileNames, strAddIMDBID);
             }

@@ -590,7 +590,7 @@ namespace NMJToolbox2
 
             if (result == DialogResult.OK) // Test result.
             {
-                alSQL = AddTrack(alSQL, treeView1.SelectedNode.Name, openFileDialog1.FileNames);
+                alSQL = AddTrack(alSQL, treeView1.SelectedNode.Name, Array.ConvertAll(openFileDialog1.FileNames, s => s.Replace('/', '\\')));
                 if (alSQL.Count > 0)
                 {
                     string strID = treeView1.SelectedNode.Name;

@@ -25,7 +25,7 @@ namespace NMJToolbox2
             Application.DoEvents();
             try
             {
-                if (treeView1.SelectedNode == null) { return; }
+                if (treeView1.SelectedNode == null || blProcessingTab) { return; }
                 // An empty previous node text or a move already in progress skips the
                 // unsaved-changes check, and so does blSave being false.
                 if (ndPrevNode != null && ndPrevNode.Text != "" && !blNodeMoving && blSave)

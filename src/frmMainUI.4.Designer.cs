@@ -181,6 +181,7 @@ namespace NMJToolbox2
             this.tbSearchPhrase.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.tbSearchPhrase.Name = "tbSearchPhrase";
             resources.ApplyResources(this.tbSearchPhrase, "tbSearchPhrase");
+            this.tbSearchPhrase.TextBox.MinimumSize = new System.Drawing.Size(this.tbSearchPhrase.Width, 0);
             this.tbSearchPhrase.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbSearchPhrase_KeyDown);
             // 
             // toolStripSeparator33

@@ -48,7 +48,7 @@ namespace NMJToolbox2
 
   	    private void btExit_Click(object sender, System.EventArgs e)
   	    {
-    	    Hide();
+    	    DialogResult = DialogResult.OK;
   	    }
 
   	    private void btReport_Click(object sender, System.EventArgs e)

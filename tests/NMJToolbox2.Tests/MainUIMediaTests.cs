@@ -130,12 +130,19 @@ namespace NMJToolbox2.Tests
             Sql(db, "UPDATE SCAN_DIRS SET CATEGORY='25'");
             frmMainUI f = MainWindow.Open(db);
             string report = "";
+            DialogResult closed = DialogResult.None;
             Run(() => MainWindow.Click(f, "tsbScanReport_Click"), d =>
             {
                 MainWindow.Click(d, "btReport_Click");
                 report = MainWindow.Get<TextBox>(d, "tbOutput").Text;
+                // Close ends the dialog's modal run (a hidden one would keep the window disabled);
+                // the run is ended here either way, so that a hidden dialog fails rather than hangs.
+                MainWindow.Click(d, "btExit_Click");
+                closed = d.DialogResult;
+                d.DialogResult = DialogResult.OK;
             });
             Assert.Contains("\\tmp\\nmjtests\\media-scan\\Films\\Alien.avi", report);
+            Assert.Equal(DialogResult.OK, closed);
             // Each kind's summary, no error; a second scan finds nothing new.
             Assert.Equal(new[] { "Entries Added", "Entries Added", "Entries Added" }, Run(() => MainWindow.Click(f, "tsbMediaScan_Click")));
             Assert.DoesNotContain(strings.Error, Run(() => MainWindow.Click(f, "tsbMediaScan_Click")));

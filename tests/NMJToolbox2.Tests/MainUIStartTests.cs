@@ -201,8 +201,10 @@ namespace NMJToolbox2.Tests
                 hide.Checked = true;
                 Assert.Equal(new[] { "Lantern Season", "The Glass Harbour" }, Top(tv));
 
-                // TV: series, seasons, episodes; the watched episode stays hidden.
-                tabs.SelectedIndex = 1;
+                // TV: series, seasons, episodes; the watched episode stays hidden. Leaving a
+                // selected movie that is not the last raises no error.
+                tv.SelectedNode = tv.Nodes[0];
+                Assert.Empty(MainWindow.Answering(DialogResult.OK, () => tabs.SelectedIndex = 1));
                 Assert.Equal("The Quarry", tv.Nodes.Cast<TreeNode>().Single().Text);
                 Assert.Equal(new[] { "The Quarry Season 1", "The Quarry Season 2" }, tv.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
                 Assert.Equal(new[] { "Spoil Heap" }, tv.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
@@ -216,7 +218,11 @@ namespace NMJToolbox2.Tests
                 MainWindow.Get<ComboBox>(f, "cboArtistFilter").Text = "Fenna Lowe";
                 MainWindow.Click(f, "btFilterArtist_Click");
                 Assert.Equal(new[] { "Night Ferry" }, Top(tv));
-                MainWindow.Get<ToolStripTextBox>(f, "tbSearchPhrase").Text = "clock";
+                // The toolbar gives the search box room to click and type into.
+                ToolStripTextBox search = MainWindow.Get<ToolStripTextBox>(f, "tbSearchPhrase");
+                search.Owner.PerformLayout();
+                Assert.Equal(100, search.Width);
+                search.Text = "clock";
                 MainWindow.Click(f, "btSearchTree_Click");
                 Assert.Equal("Harbour Clock", tv.SelectedNode.Text);
                 Assert.Equal("Fenna Lowe", MainWindow.Get<TextBox>(f, "tbTrackArtist").Text);
