@@ -246,7 +246,7 @@ namespace NMJToolbox2
             if (sErr != "")
             {
                 MessageBox.Show(sErr, "Problem Detected", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                Hide();
+                Close();
             }
   	    }
 

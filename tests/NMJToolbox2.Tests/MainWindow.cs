@@ -18,11 +18,20 @@ namespace NMJToolbox2.Tests
             System.IO.Directory.CreateDirectory("/tmp/nmjtests");
             NMJCommon.ParamFile = "/tmp/nmjtests/settings.xml";
             System.IO.File.Delete(NMJCommon.ParamFile);
+            // Mono's file dialog opens in the folder it last showed (kept in ~/.mono/mwf_config across
+            // runs) and, when that is gone, in the Desktop folder; with no Desktop folder either it stops
+            // on a message box that no test expects.
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
         }
 
         /// <summary>A new main window (not shown) with the database at DBPath opened, or none when DBPath is "".</summary>
         public static frmMainUI Open(string DBPath, params string[] Args)
         {
+            // The windows, fonts and images that earlier tests left are finalized now, while no job
+            // runs: libgdiplus can free a font twice when the finalizer deletes it while another
+            // thread draws (a "double free" abort that crashed or hung the test host).
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             frmMainUI f = new frmMainUI(Args);
             CloseSplash(f);
             // Showing the window picks the first query language when none was saved (frmMain_Shown).

@@ -33,7 +33,8 @@ namespace NMJToolbox2.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             process = Run("dotnet", "\"" + Path.Combine(project, "bin", "Debug", "net10.0", "webstub.dll") + "\" --port " + port, false);
-            for (int i = 0; i < 100; i++)
+            // Up to a minute: on a busy machine the stand-in has taken more than 10 s to start.
+            for (int i = 0; i < 600; i++)
             {
                 try { using (new TcpClient("127.0.0.1", port)) break; }
                 catch (SocketException) { Thread.Sleep(100); }
