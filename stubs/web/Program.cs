@@ -90,8 +90,10 @@ internal static class Program
                     catch (Exception ex) { reply = Reply.Text(500, "text/plain", ex.Message); }
                 }
                 Console.WriteLine(reply.Status + " " + (url != null ? url.ToString() : requestLine));
+                // Mono's client reads "Proxy-Connection", not "Connection", of a proxy's answer: without it
+                // it pools the connection that this closes, and its next request fails (ReceiveFailure).
                 string head = "HTTP/1.1 " + reply.Status + " " + Reason(reply.Status) + "\r\n" +
-                              "Content-Type: " + reply.Type + "\r\nContent-Length: " + reply.Body.Length + "\r\nConnection: close\r\n\r\n";
+                              "Content-Type: " + reply.Type + "\r\nContent-Length: " + reply.Body.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n";
                 byte[] hb = Encoding.ASCII.GetBytes(head);
                 ns.Write(hb, 0, hb.Length);
                 if (parts.Length < 1 || parts[0] != "HEAD") ns.Write(reply.Body, 0, reply.Body.Length);
