@@ -28,8 +28,8 @@ namespace NMJToolbox2.Tests
         public static frmMainUI Open(string DBPath, params string[] Args)
         {
             // The windows, fonts and images that earlier tests left are finalized now, while no job
-            // runs: libgdiplus can free a font twice when the finalizer deletes it while another
-            // thread draws (a "double free" abort that crashed or hung the test host).
+            // runs: a hung test host's finalizer had aborted on a double free in libgdiplus while
+            // deleting such a font during a later test's background job.
             GC.Collect();
             GC.WaitForPendingFinalizers();
             frmMainUI f = new frmMainUI(Args);
