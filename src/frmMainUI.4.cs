@@ -281,8 +281,8 @@ namespace NMJToolbox2
 			toolStripProgressBar1.Value = 2;
 			toolStripStatusLabel1.Text = strings.PopulatingTree + "...";
 			Application.DoEvents();
-			PopulateTreeView();
 			SetSortCombo();
+			PopulateTreeView();
 			// Set to null after PopulateTreeView so the first node selected in the rebuilt tree is
 			// not compared with a node from the old tree.
 			this.ndPrevNode = null;

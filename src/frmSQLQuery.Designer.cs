@@ -47,16 +47,16 @@ namespace NMJToolbox2
             // 
             this.dgvResults.Location = new System.Drawing.Point(12, 100);
             this.dgvResults.Name = "dgvResults";
-            this.dgvResults.Size = new System.Drawing.Size(578, 272);
+            this.dgvResults.Size = new System.Drawing.Size(578, 262);
             this.dgvResults.AllowUserToAddRows = false;
             this.dgvResults.ReadOnly = true;
             this.dgvResults.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             // 
             // lbStatus
             // 
-            this.lbStatus.Location = new System.Drawing.Point(12, 384);
+            this.lbStatus.Location = new System.Drawing.Point(12, 370);
             this.lbStatus.Name = "lbStatus";
-            this.lbStatus.Size = new System.Drawing.Size(480, 20);
+            this.lbStatus.Size = new System.Drawing.Size(480, 44);
             this.lbStatus.Text = "";
             this.lbStatus.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             // 

@@ -43,7 +43,10 @@ namespace NMJToolbox2.Tests
                 Find<TextBox>(f, "tbSQL").Text = "SELECT * FROM NOSUCH";
                 Click(f, "btRun_Click");
                 Assert.StartsWith(strings.InvalidSQL, Find<Label>(f, "lbStatus").Text);
-                Assert.Contains("no such table: NOSUCH", Find<Label>(f, "lbStatus").Text);
+                Label status = Find<Label>(f, "lbStatus");
+                Assert.Contains("no such table: NOSUCH", status.Text);
+                // The label has room for all of it.
+                Assert.InRange(TextRenderer.MeasureText(status.Text, status.Font, new System.Drawing.Size(status.Width, 0), TextFormatFlags.WordBreak).Height, 1, status.Height);
             }
         }
 

@@ -67,6 +67,7 @@ namespace NMJToolbox2.Tests
         }
 
         private static string[] Top(TreeView tv) { return tv.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray(); }
+        private static string Tree(TreeNodeCollection nodes) { return string.Join(",", nodes.Cast<TreeNode>().Select(n => n.Text + "(" + Tree(n.Nodes) + ")")); }
 
         #region 1. Start
 
@@ -179,7 +180,10 @@ namespace NMJToolbox2.Tests
         [Fact]
         public void Browse_TreeHoldsEveryKindAndFollowsSortFiltersAndSearch()
         {
-            frmMainUI f = Shown(TestDb.Sample("start-browse"));
+            string db = TestDb.Sample("start-browse");
+            // Rated below Spoil Heap, Blasting Day puts Season 2 first in the rating order.
+            TestDb.Sql(db, "UPDATE SHOWS SET RATING='7.5' WHERE ID=15");
+            frmMainUI f = Shown(db);
             try
             {
                 TabControl tabs = MainWindow.Get<TabControl>(f, "tabControl1");
@@ -202,9 +206,16 @@ namespace NMJToolbox2.Tests
                 Assert.Equal(new[] { "Lantern Season", "The Glass Harbour" }, Top(tv));
 
                 // TV: series, seasons, episodes; the watched episode stays hidden. Leaving a
-                // selected movie that is not the last raises no error.
+                // selected movie that is not the last raises no error, and a sort TV lacks
+                // becomes the first, in the tree as in the box.
+                sort.SelectedIndex = sort.Items.IndexOf(strings.ByRuntime);
                 tv.SelectedNode = tv.Nodes[0];
                 Assert.Empty(MainWindow.Answering(DialogResult.OK, () => tabs.SelectedIndex = 1));
+                Assert.Equal(strings.Alphabetical, sort.Text);
+                string shown = Tree(tv.Nodes);
+                sort.SelectedIndex = 1;
+                sort.SelectedIndex = 0;
+                Assert.Equal(Tree(tv.Nodes), shown);
                 Assert.Equal("The Quarry", tv.Nodes.Cast<TreeNode>().Single().Text);
                 Assert.Equal(new[] { "The Quarry Season 1", "The Quarry Season 2" }, tv.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
                 Assert.Equal(new[] { "Spoil Heap" }, tv.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
