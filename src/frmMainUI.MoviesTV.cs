@@ -514,8 +514,9 @@ namespace NMJToolbox2
         {
             string sCreateTime = NMJCommon.Now();
             string sSeasonTitle = SeriesTitle + " " + tsmSeasonWording.Text + " " + SeasonNo;
+            bool blNewSeries = SeriesID == "";
             ArrayList alSQL = new ArrayList();
-            if (SeriesID == "")
+            if (blNewSeries)
             {
                 alSQL.Add(NMJCommon.SQL("INSERT INTO SHOWS (TITLE, SEARCH_TITLE, TOTAL_ITEM, RUNTIME, CREATE_TIME, UPDATE_STATE, TITLE_TYPE, RELEASE_DATE) VALUES(@p0, @p1, '0', '0', @p2, '6', '2', '9998-12-31')",
                     NMJCommon.MakeSafe(SeriesTitle), NMJCommon.ProcessArticle(NMJCommon.MakeSafe(SeriesTitle)), sCreateTime));
@@ -527,18 +528,20 @@ namespace NMJToolbox2
                 return null;
             }
             string sSeasonID = NMJCommon.GetDBObject("SELECT ID FROM SHOWS WHERE CREATE_TIME=@p0 AND TITLE_TYPE='5' ORDER BY ID DESC", tbDBPath.Text, sCreateTime).ToString();
-            string[] saNew = SeriesID == "" ? new string[] { sSeasonID, NMJCommon.GetDBObject("SELECT ID FROM SHOWS WHERE CREATE_TIME=@p0 AND TITLE_TYPE='2' ORDER BY ID DESC", tbDBPath.Text, sCreateTime).ToString() } : new string[] { sSeasonID };
+            if (blNewSeries)
+            {
+                SeriesID = NMJCommon.GetDBObject("SELECT ID FROM SHOWS WHERE CREATE_TIME=@p0 AND TITLE_TYPE='2' ORDER BY ID DESC", tbDBPath.Text, sCreateTime).ToString();
+            }
             alSQL.Clear();
-            foreach (string sID in saNew)
+            foreach (string sID in blNewSeries ? new string[] { sSeasonID, SeriesID } : new string[] { sSeasonID })
             {
                 alSQL.Add(NMJCommon.SQL("INSERT OR REPLACE INTO SYNOPSISES (ID, SUMMARY) VALUES(@p0, '')", sID));
                 alSQL.Add(NMJCommon.SQL("INSERT OR REPLACE INTO VIDEO_POSTERS (ID, CREATE_TIME) VALUES(@p0, @p1)", sID, sCreateTime));
             }
             NMJCommon.ExecuteSQL(alSQL, tbDBPath.Text);
             NMJCommon.IndexTitle(sSeasonID, NMJCommon.MakeSafe(NMJCommon.ProcessArticle(sSeasonTitle)), "5", tbDBPath.Text);
-            if (SeriesID == "")
+            if (blNewSeries)
             {
-                SeriesID = saNew[1];
                 NMJCommon.IndexTitle(SeriesID, NMJCommon.MakeSafe(NMJCommon.ProcessArticle(SeriesTitle)), "2", tbDBPath.Text);
             }
             return new string[] { SeriesID, sSeasonID };
