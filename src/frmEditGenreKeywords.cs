@@ -202,6 +202,13 @@ namespace NMJToolbox2
                         {
                             case "video":
                                 arSQL.Add("DELETE FROM SHOWS_GENRES WHERE SHOWS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID(this.Section, (string)this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
+                                if (chkAlbumUpdateTracks.Checked && dtTracks != null)
+                                {
+                                    foreach (DataRow dr in dtTracks.Rows)
+                                    {
+                                        arSQL.Add(NMJCommon.SQL("DELETE FROM SHOWS_GENRES WHERE SHOWS_ID=@p0 AND GENRES_ID=@p1", dr["EPISODE_ID"], NMJCommon.GetGenreID(this.Section, this.lbExisting.SelectedItem.ToString(), this.sDBPath)));
+                                    }
+                                }
                                 break;
                             case "musicAlbum":
                                 arSQL.Add("DELETE FROM SONG_GENRES_SONG_ALBUMS WHERE ALBUMS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID("music", (string)this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
