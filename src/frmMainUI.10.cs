@@ -576,8 +576,8 @@ namespace NMJToolbox2
                     {
                         // section is placed into the SQL as a column name, so it must be a
                         // VIDEO_POSTERS column such as WALLPAPER, POSTER or THUMBNAIL. This update
-                        // uses the selected node's own name, not the parent-adjusted NodeName.
-                        NMJCommon.ExecuteSQL("UPDATE VIDEO_POSTERS SET " + section + "='' WHERE ID='" + treeView1.SelectedNode.Name + "'", tbDBPath.Text);
+                        // uses the parent-adjusted NodeName.
+                        NMJCommon.ExecuteSQL("UPDATE VIDEO_POSTERS SET " + section + "='' WHERE ID='" + NodeName + "'", tbDBPath.Text);
                     }
 
                     switch (section)
@@ -808,7 +808,7 @@ namespace NMJToolbox2
                                     {
                                         // The first file has no earlier group to close, so it
                                         // falls through and starts one.
-                                        if (sLastTitle != "" && sLastArtist != "")
+                                        if (alSongsInAlbum.Count > 0)
                                         {
                                             // Find album
                                             DataRow[] foundrows = dtAlbumFiles.Select("TITLE='" + sLastTitle + "' AND NAME='" + sLastArtist + "'");
