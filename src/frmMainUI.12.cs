@@ -254,6 +254,8 @@ namespace NMJToolbox2
                         {
                             MessageBox.Show(strings.RollbackSeries, strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             NMJCommon.ExecuteSQL("DELETE FROM SHOWS WHERE CREATE_TIME='" + sCreateTime + "'", tbDBPath.Text);
+                            aSQLQ.Clear();
+                            break;
                         }
                         else
                         {
@@ -432,7 +434,7 @@ namespace NMJToolbox2
 
                     if (dsTVDBInfo != null && dsTVDBInfo.Tables.Count > 0)
                     {
-                        alSQLQ = UpdateTVDBInfo(dsTVDBInfo, "", SeasonNo, alEpisodeNos[y].ToString(), false, alSQLQ);
+                        alSQLQ = UpdateTVDBInfo(dsTVDBInfo, alEpisodeIDs[y].ToString(), SeasonNo, alEpisodeNos[y].ToString(), false, alSQLQ);
                     }
                     iCurrentRow++;
                 }
