@@ -457,6 +457,10 @@ namespace NMJToolbox2
                     abwParams.SeriesID = "MOVIES";
                 }
             }
+            if (string.IsNullOrEmpty(abwParams.SeriesID))
+            {
+                return;
+            }
             abwParams.SeasonID = "FALSE";
             if (frmChoose.Overwrite)
             {
