@@ -391,8 +391,8 @@ namespace NMJToolbox2
                     if (_myRow["SEASON_ID"].ToString() != sLastSeasonID)
                     {
                         string sNow = NMJCommon.Now();
-                        string sTitle = _myRow["TITLE"].ToString().Substring(0, _myRow["TITLE"].ToString().IndexOf(" Season"));
-                        string sSearchTitle = _myRow["SEARCH_TITLE"].ToString().Substring(0, _myRow["SEARCH_TITLE"].ToString().IndexOf(" Season"));
+                        string sTitle = StripSeasonWording(_myRow["TITLE"].ToString());
+                        string sSearchTitle = StripSeasonWording(_myRow["SEARCH_TITLE"].ToString());
                         if (miMakeTitlesAllCapitals.Checked)
                             sTitle = sTitle.ToUpper();
 
@@ -417,6 +417,14 @@ namespace NMJToolbox2
                 MessageBox.Show(String.Format(strings.FixedSeriesToSeasons, iFixed.ToString()), strings.ProcessComplete, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             FixTV();
+        }
+
+        private string StripSeasonWording(string sValue)
+        {
+            int iCut = sValue.IndexOf(" Season");
+            if (iCut < 0 && tsmSeasonWording.Text != "")
+                iCut = sValue.IndexOf(" " + tsmSeasonWording.Text);
+            return iCut < 0 ? sValue : sValue.Substring(0, iCut);
         }
 
         private void cmiResetMoviePlayCount_Click(object sender, EventArgs e)
