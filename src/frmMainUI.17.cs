@@ -172,13 +172,13 @@ namespace NMJToolbox2
                 {
                     alSQL.Add("UPDATE SHOWS SET TOTAL_ITEM='" + 1 + "', TITLE_TYPE='3' WHERE ID='" + drD["EPISODE_ID"].ToString() + "'");
                 }
+            }
 
-                // wrap up
-                if (NMJCommon.ExecuteSQL(alSQL, tbDBPath.Text))
-                {
-                    MessageBox.Show(strings.AllVideoUpdated, strings.ProcessComplete, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    SetupSeriesSeasonList();
-                }
+            // wrap up
+            if (alSQL.Count > 0 && NMJCommon.ExecuteSQL(alSQL, tbDBPath.Text))
+            {
+                MessageBox.Show(strings.AllVideoUpdated, strings.ProcessComplete, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                SetupSeriesSeasonList();
             }
         }
 
@@ -759,7 +759,7 @@ namespace NMJToolbox2
 
                 strDBEntry += sNMJFolder + @"/media/";
 
-                strDBEntry += sFile.Substring(sFile.IndexOf(@"\media\") + 7);
+                strDBEntry += sFile.Substring(sFile.LastIndexOf(@"\media\") + 7);
 
                 strDBEntry = strDBEntry.Replace(@"\", @"/");
 
