@@ -32,7 +32,7 @@ namespace NMJToolbox2
                     // Check for a filter
                     if (cboGenreFilter.SelectedIndex > 0)
                     {
-                        DataRow[] drGenres = dtGenreList.Select("NAME = '" + cboGenreFilter.SelectedItem.ToString() + "'");
+                        DataRow[] drGenres = dtGenreList.Select("NAME = '" + NMJCommon.MakeSafe(cboGenreFilter.SelectedItem.ToString()) + "'");
 
                         // Check if we found anything
                         if (drGenres.Length > 0)
