@@ -590,8 +590,11 @@ namespace NMJToolbox2
                                         sTempPoster = ShowImages.sPostPath.Replace("thumb.jpg", "mid.jpg");
                                         sTempPoster = ShowImages.sPostPath.Replace("/w154/", "/original/");
                                         Image moviePoster = NMJCommon.DownloadImage(sTempPoster, false);
-                                        sFilename = NMJCommon.MakeUnsafe(drRow["TITLE"].ToString());
-                                        alSQL = SavePoster(alSQL, NMJCommon.PathSafe(sFilename) + ".jpg", drRow["ID"].ToString(), moviePoster, iVideoWidth, sContainerType, sRating, drRow["RATING"].ToString(), sAudioCodec);
+                                        if (moviePoster != null)
+                                        {
+                                            sFilename = NMJCommon.MakeUnsafe(drRow["TITLE"].ToString());
+                                            alSQL = SavePoster(alSQL, NMJCommon.PathSafe(sFilename) + ".jpg", drRow["ID"].ToString(), moviePoster, iVideoWidth, sContainerType, sRating, drRow["RATING"].ToString(), sAudioCodec);
+                                        }
                                     }
                                 }
                                 if (drRow["THUMBNAIL"] == null || drRow["THUMBNAIL"].ToString() == "")
@@ -602,8 +605,11 @@ namespace NMJToolbox2
                                         sTempPoster = ShowImages.sThumbPath.Replace("thumb.jpg", "mid.jpg");
                                         sTempPoster = ShowImages.sThumbPath.Replace("/w154/", "/original/");
                                         Image moviePoster = NMJCommon.DownloadImage(sTempPoster, false);
-                                        sFilename = NMJCommon.MakeUnsafe(drRow["TITLE"].ToString());
-                                        alSQL = SaveThumbnail(alSQL, NMJCommon.PathSafe(sFilename) + ".jpg", drRow["ID"].ToString(), moviePoster, iVideoWidth, sContainerType, sRating, drRow["RATING"].ToString(), sAudioCodec);
+                                        if (moviePoster != null)
+                                        {
+                                            sFilename = NMJCommon.MakeUnsafe(drRow["TITLE"].ToString());
+                                            alSQL = SaveThumbnail(alSQL, NMJCommon.PathSafe(sFilename) + ".jpg", drRow["ID"].ToString(), moviePoster, iVideoWidth, sContainerType, sRating, drRow["RATING"].ToString(), sAudioCodec);
+                                        }
                                     }
                                 }
                                 if (drRow["WALLPAPER"] == null || drRow["WALLPAPER"].ToString() == "")
@@ -614,8 +620,11 @@ namespace NMJToolbox2
                                         sTempPoster = ShowImages.sWallPath.Replace("thumb.jpg", "mid.jpg");
                                         sTempPoster = ShowImages.sWallPath.Replace("/w300/", "/original/");
                                         Image moviePoster = NMJCommon.DownloadImage(sTempPoster, false);
-                                        sFilename = NMJCommon.MakeUnsafe(drRow["TITLE"].ToString());
-                                        alSQL = SaveWallpaper(alSQL, NMJCommon.PathSafe(sFilename) + ".jpg", drRow["ID"].ToString(), moviePoster);
+                                        if (moviePoster != null)
+                                        {
+                                            sFilename = NMJCommon.MakeUnsafe(drRow["TITLE"].ToString());
+                                            alSQL = SaveWallpaper(alSQL, NMJCommon.PathSafe(sFilename) + ".jpg", drRow["ID"].ToString(), moviePoster);
+                                        }
                                     }
                                 }
                             }
