@@ -41,6 +41,7 @@ namespace NMJToolbox2
                         blNodeMoving = true;
                         treeView1.SelectedNode = ndPrevNode;
                         blNodeMoving = false;
+                        return;
                     }
                 }
 
@@ -819,9 +820,8 @@ namespace NMJToolbox2
             System.IO.StreamReader sr = new System.IO.StreamReader(fileStream, enc);
             String strOutput = sr.ReadToEnd();
             
-            // Lines split only on Environment.NewLine. With LF-only files the whole file stays one
-            // line, and a stray CR is possible, which is why the PLS branch strips \r.
-            string[] strPlayLines = strOutput.Split(new string[] {Environment.NewLine},StringSplitOptions.None);
+            // Lines split on CRLF or LF. The PLS branch also strips any stray \r.
+            string[] strPlayLines = strOutput.Split(new string[] {"\r\n", "\n"},StringSplitOptions.None);
             ArrayList alItems = new ArrayList();
             string[] strSplit = FilePath.Split('.');
             switch (strSplit[strSplit.Length - 1].ToUpper())
