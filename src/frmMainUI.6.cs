@@ -374,11 +374,13 @@ namespace NMJToolbox2
 							drSavedRow[11] = tbTrackSize.Text;
 							drSavedRow[12] = tbTrackPlayCount.Text;
 							drSavedRow[13] = tbTrackBitrate.Text;
-							// An empty box becomes "0" so that Convert.ToInt32 does not throw on
-							// empty text. Text that is not a number still throws here.
+							// An empty box becomes "0". Text that is not a number is stored in
+							// the row as 0.
 							if (tbTrackNumber.Text == "")
 								tbTrackNumber.Text = "0";
-							drSavedRow[14] = Convert.ToInt32(tbTrackNumber.Text);
+							int iTrackNumber;
+							int.TryParse(tbTrackNumber.Text, out iTrackNumber);
+							drSavedRow[14] = iTrackNumber;
 							drSavedRow[15] = NMJCommon.DateToString(dtpTrackReleased.Value, true);
 
 							// Update Artist
