@@ -39,11 +39,11 @@ namespace NMJToolbox2
                 // Is this a movie node like Godzilla, or is it an episode node like Godzilla 1984 #42?
                 if (treeView1.SelectedNode.Level == 0)
                 {
-                    sSeriesTitle = NMJCommon.MakeSafe(treeView1.SelectedNode.Text);
+                    sSeriesTitle = treeView1.SelectedNode.Text;
                 }
                 else
                 {
-                    sSeriesTitle = NMJCommon.MakeSafe(treeView1.SelectedNode.Parent.Text);
+                    sSeriesTitle = treeView1.SelectedNode.Parent.Text;
                 }
 
                 // If this is an episode, get the etry for the movie
@@ -157,7 +157,7 @@ namespace NMJToolbox2
                     sql = "INSERT INTO SHOWS (TITLE, SEARCH_TITLE, TOTAL_ITEM, YEAR, RELEASE_DATE, RATING, PARENTAL_CONTROL, RUNTIME, CREATE_TIME, TTID, UPDATE_STATE, TITLE_TYPE, CONTENT_ID, CONTENT_TTID) VALUES('" + NMJCommon.MakeSafe(sEpisodeDetails[3]) + "', '" + NMJCommon.ProcessArticle(NMJCommon.MakeSafe(sEpisodeDetails[3])) + "', '1', '" + tbShowYear.Text.Replace("'", "''") + "', '" + dtiReleaseDate.Text.Replace("'", "''") + "', '" + tbShowRating.Text.Replace("'", "''") + "', '" + tbCertificate.Text.Replace("'", "''") + "', '" + NMJCommon.GetSeconds(nudVideoHours.Value.ToString(), nudVideoMins.Value.ToString(), nudVideoSecs.Value.ToString()) + "', '" + drSavedRow[12].ToString().Replace("'", "''") + "', '" + tbShowIMDBID.Text.Replace("'", "''") + "', '6', '3', '" + drSavedRow[16].ToString().Replace("'", "''") + "', '" + tbShowContentID.Text.Replace("'", "''") + "')";
                     NMJCommon.ExecuteSQL(sql, tbDBPath.Text);
                     //get the Id
-                    sql = "SELECT ID FROM SHOWS WHERE TITLE='" + NMJCommon.MakeSafe(sEpisodeDetails[3]) + "' AND TITLE_TYPE = '3'";
+                    sql = "SELECT MAX(ID) FROM SHOWS WHERE TITLE='" + NMJCommon.MakeSafe(sEpisodeDetails[3]) + "' AND TITLE_TYPE = '3'";
                     dbobj = NMJCommon.GetDBObject(sql, tbDBPath.Text);
                     iEpisodeID = dbobj.ToString();
                     //create summaries individually
