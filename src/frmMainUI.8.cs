@@ -137,7 +137,7 @@ namespace NMJToolbox2
                                     if ((tbSeriesIMDBID.Text != "" && tbSeriesIMDBID.Text.Length > 2 && tbSeriesIMDBID.Text.Substring(0, 2) == "tt") ||
                                         (tbSeriesContentID.Text != "" && tbSeriesContentID.Text.Length > 4 && tbSeriesContentID.Text.Substring(0, 4) == "tvdb"))
                                     {
-                                        if (tbSeriesContentID.Text != "") { dsXML = NMJCommon.TVDBSearch(true, tbSeriesContentID.Text, QueryLanguage.Substring(0, 2), true, Convert.ToInt16(miWebTimeout.Text)); }
+                                        if (tbSeriesContentID.Text != "" && tbSeriesContentID.Text.Length > 4 && tbSeriesContentID.Text.Substring(0, 4) == "tvdb") { dsXML = NMJCommon.TVDBSearch(true, tbSeriesContentID.Text, QueryLanguage.Substring(0, 2), true, Convert.ToInt16(miWebTimeout.Text)); }
                                         else { dsXML = NMJCommon.TVDBSearch(true, tbSeriesIMDBID.Text, QueryLanguage.Substring(0, 2), true, Convert.ToInt16(miWebTimeout.Text)); }
                                     }
                                     else
