@@ -199,9 +199,9 @@ namespace NMJToolbox2
                                         // series and subtracts 3 from the old one.
                                         MyArraySQL.Add("UPDATE SHOWS SET TOTAL_ITEM= TOTAL_ITEM + 1 WHERE ID='" + targetNode.Name + "'");
 
-                                        // This compares a season ID with column 69, the season
-                                        // number, not the season ID.
-                                        if (KeepExistingSeasonId != drSourceSeason[0][69].ToString())
+                                        // This compares a season ID with column 68, the dragged
+                                        // season's ID.
+                                        if (KeepExistingSeasonId != drSourceSeason[0][68].ToString())
                                         {
                                             MyArraySQL.Add("UPDATE SHOWS SET TOTAL_ITEM= TOTAL_ITEM + 1 WHERE ID='" + KeepExistingSeasonId + "'");
                                         }
