@@ -598,9 +598,9 @@ namespace NMJToolbox2
         }
 
         /// <summary>
-        /// Reads only the first digit as the major version and the single digit after the first dot
-        /// as the minor. For example, "1.10" reads as minor 1 and is rejected as below 1.9, while
-        /// "2.0" passes. A version with fewer characters throws.
+        /// Reads only the first digit as the major version and the digits after the first dot as
+        /// the minor. For example, "1.10" reads as minor 10 and passes, as does "2.0". A version
+        /// with no digit after the dot throws.
         /// </summary>
         private bool CheckDBVersion()
         {
@@ -609,7 +609,10 @@ namespace NMJToolbox2
             object o = NMJCommon.GetDBObject(DBVersionQuery, tbDBPath.Text);
             string sResult = o.ToString();
             iDBMajor = System.Convert.ToInt16(sResult.Substring(0, 1));
-            iDBMinor = System.Convert.ToInt16(sResult.Substring(sResult.IndexOf(".") + 1, 1));
+            string sMinor = sResult.Substring(sResult.IndexOf(".") + 1);
+            int iMinorLen = 0;
+            while (iMinorLen < sMinor.Length && char.IsDigit(sMinor[iMinorLen])) { iMinorLen++; }
+            iDBMinor = System.Convert.ToInt16(sMinor.Substring(0, iMinorLen));
             if ((iDBMajor < 1) || ((iDBMajor == 1) && (iDBMinor < 9)))
             {
                 System.Windows.Forms.MessageBox.Show(string.Format(strings.WrongDBVersion, sResult), strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
