@@ -279,6 +279,11 @@ namespace NMJToolbox2
         {
             // Closing the dialog releases the ShowDialog call in btReport_Click.
             frmThreadProgress.Close();
+            if (e.Error != null)
+            {
+                AllFiles.Clear();
+                MessageBox.Show(e.Error.Message, "Problem Detected", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 #endregion
 
