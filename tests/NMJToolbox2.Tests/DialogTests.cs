@@ -269,6 +269,19 @@ namespace NMJToolbox2.Tests
             }
             Assert.Equal("Drama,Western", Scalar(db, "SELECT group_concat(NAME) FROM (SELECT NAME FROM SHOWS_GENRES JOIN VIDEO_GENRES ON VIDEO_GENRES.ID=GENRES_ID WHERE SHOWS_ID=1 ORDER BY NAME)"));
             Assert.Equal("1", Scalar(db, "SELECT COUNT(*) FROM SHOWS_GENRES WHERE SHOWS_ID=2"));
+
+            // A series with Update All Episodes: its episodes get the genres added and lose those removed.
+            Sql(db, "INSERT INTO SHOWS (ID, TITLE, TITLE_TYPE) VALUES (10, 'Series', '2'), (11, 'Pilot', '3'); INSERT INTO EPISODES (EPISODE_ID, SERIES_ID) VALUES (11, 10);" +
+                "INSERT INTO SHOWS_GENRES (GENRES_ID, SHOWS_ID) VALUES (1, 10), (1, 11)");
+            using (frmEditGenreKeywords f = new frmEditGenreKeywords { Section = "video", WindowType = "Genres", EntryType = 2, sShowID = "10", sDBPath = db })
+            {
+                Open(f);
+                Find<ComboBox>(f, "cboSelection").Text = "Western";
+                Click(f, "btAdd_Click");
+                Find<ListBox>(f, "lbExisting").SelectedItem = "Drama";
+                Click(f, "btRemove_Click");
+            }
+            Assert.Equal("Western", Scalar(db, "SELECT group_concat(NAME) FROM SHOWS_GENRES JOIN VIDEO_GENRES ON VIDEO_GENRES.ID=GENRES_ID WHERE SHOWS_ID=11"));
         }
 
         [Fact]

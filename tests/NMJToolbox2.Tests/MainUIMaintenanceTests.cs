@@ -71,9 +71,22 @@ namespace NMJToolbox2.Tests
             // The stray season gets a series of its own; the missing season is added to its series.
             Assert.Equal("Stray|2", Scalar(db, "SELECT TITLE || '|' || TITLE_TYPE FROM SHOWS WHERE ID=(SELECT SERIES_ID FROM EPISODES WHERE EPISODE_ID=32)"));
             Assert.Equal("Drama Season 2|5|1", Scalar(db, "SELECT TITLE || '|' || TITLE_TYPE || '|' || TOTAL_ITEM FROM SHOWS WHERE ID=41"));
+            // A stray season named with the configured wording gets its series too.
+            Sql(db, "INSERT INTO SHOWS (ID, TITLE, SEARCH_TITLE, TITLE_TYPE) VALUES (50, 'Moor Series 1', 'Moor Series 1', '5'), (51, 'Fen', 'Fen', '3');" +
+                "INSERT INTO EPISODES (EPISODE_ID, SERIES_ID, SEASON_ID, SEASON, EPISODE) VALUES (51, 0, 50, '1', '1');");
+            Get<ToolStripTextBox>(f, "tsmSeasonWording").Text = "Series";
+            Run(DialogResult.OK, () => Click(f, "miFixOrphanedSeasons_Click"));
+            Assert.Equal("Moor", Scalar(db, "SELECT TITLE FROM SHOWS WHERE ID=(SELECT SERIES_ID FROM EPISODES WHERE EPISODE_ID=51)"));
 
             Run(DialogResult.OK, () => Click(f, "miFixInPaths_Click"));
             Assert.Equal("share/Movies/Film.cd1.avi", Scalar(db, "SELECT PATH FROM VIDEOS WHERE ID=11"));
+            f.Dispose();
+
+            // A database of movies only: their counts are fixed too.
+            Sql(db, "DELETE FROM EPISODES; UPDATE SHOWS SET TOTAL_ITEM=0, TITLE_TYPE='1' WHERE ID=1");
+            f = Open(db);
+            Run(DialogResult.OK, () => Click(f, "miFixVideoCount_Click"));
+            Assert.Equal("2|6", Scalar(db, "SELECT TOTAL_ITEM || '|' || TITLE_TYPE FROM SHOWS WHERE ID=1"));
             f.Dispose();
         }
 

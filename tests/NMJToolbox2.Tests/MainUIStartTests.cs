@@ -183,7 +183,10 @@ namespace NMJToolbox2.Tests
             string db = TestDb.Sample("start-browse");
             // Rated below Spoil Heap, Blasting Day puts Season 2 first in the rating order.
             TestDb.Sql(db, "UPDATE SHOWS SET RATING='7.5' WHERE ID=15");
-            frmMainUI f = Shown(db);
+            // A newer database (minor version 10) and a genre with an apostrophe.
+            TestDb.Sql(db, "UPDATE DB_VERSION SET VERSION='1.10'; INSERT INTO VIDEO_GENRES (ID, NAME) VALUES (90, 'Children&apos;s'); INSERT INTO SHOWS_GENRES (SHOWS_ID, GENRES_ID) VALUES (2, 90)");
+            frmMainUI f = null;
+            Assert.Empty(MainWindow.Answering(DialogResult.OK, () => f = Shown(db)));
             try
             {
                 TabControl tabs = MainWindow.Get<TabControl>(f, "tabControl1");
@@ -200,6 +203,9 @@ namespace NMJToolbox2.Tests
                 sort.SelectedIndex = sort.Items.IndexOf(strings.ByRating);
                 Assert.Equal(new[] { "Lantern Season", "The Glass Harbour", "Orchard Street" }, Top(tv));
                 genre.SelectedIndex = genre.Items.IndexOf("Comedy");
+                Assert.Equal(new[] { "Orchard Street" }, Top(tv));
+                genre.SelectedIndex = 0;
+                genre.SelectedIndex = genre.Items.IndexOf("Children's");
                 Assert.Equal(new[] { "Orchard Street" }, Top(tv));
                 genre.SelectedIndex = 0;
                 hide.Checked = true;

@@ -58,6 +58,10 @@ namespace NMJToolbox2.Tests
             frmMainUI f = MainUIStartTests.Shown(db);
             Select(f, 0, "1");
             TreeView tv = MainWindow.Get<TreeView>(f, "treeView1");
+            // Cancel at the save question on leaving keeps the movie and its unsaved edit.
+            Set(f, "tbShowYear", "2005");
+            MainWindow.Answering(DialogResult.Cancel, () => Select(f, 0, "2"));
+            Assert.Equal("1|2005", tv.SelectedNode.Name + "|" + MainWindow.Get<Control>(f, "tbShowYear").Text);
             MainWindow.Call(f, "treeView1_BeforeLabelEdit", tv, new NodeLabelEditEventArgs(tv.SelectedNode));
             MainWindow.Call(f, "treeView1_AfterLabelEdit", tv, new NodeLabelEditEventArgs(tv.SelectedNode, "The Glass Harbour Redux"));
             Set(f, "tbShowYear", "2005"); Set(f, "tbShowRating", "8"); Set(f, "tbCertificate", "15");
@@ -172,6 +176,7 @@ namespace NMJToolbox2.Tests
         public void MoviesMoveToAnExistingOrANewTVShow()
         {
             string db = TestDb.Sample("video-movietotv");
+            Query(db, "UPDATE SHOWS SET TITLE='Lantern&apos;s Season' WHERE ID=3");
             frmMainUI f = MainUIStartTests.Shown(db);
             // Orchard Street's file, from its context menu, becomes episode 3 of The Quarry Season 1.
             Select(f, 0, "2", "3");
@@ -184,11 +189,11 @@ namespace NMJToolbox2.Tests
             Assert.Equal("3|10|11|1|3", Scalar(db, "SELECT TITLE_TYPE || '|' || SERIES_ID || '|' || SEASON_ID || '|' || SEASON || '|' || EPISODE FROM SHOWS JOIN EPISODES ON EPISODE_ID=SHOWS.ID WHERE SHOWS.ID=2"));
             Assert.Equal("4|3", Scalar(db, "SELECT (SELECT TOTAL_ITEM FROM SHOWS WHERE ID=10) || '|' || (SELECT TOTAL_ITEM FROM SHOWS WHERE ID=11)"));
 
-            // Lantern Season's one file to a new show: a season of one episode.
+            // Lantern's Season's one file to a new show: a season of one episode, and the show's title as it was.
             Select(f, 0, "3", "4");
             MainWindow.Click(f, "cmiMovieToNewTv_Click");
             f.Dispose();
-            Assert.Equal("1", Scalar(db, "SELECT TOTAL_ITEM FROM SHOWS JOIN EPISODES ON SEASON_ID=SHOWS.ID JOIN SHOWS_VIDEOS ON SHOWS_ID=EPISODE_ID WHERE VIDEOS_ID=4").ToString());
+            Assert.Equal("1|Lantern&apos;s Season", Scalar(db, "SELECT SHOWS.TOTAL_ITEM || '|' || SERIES.TITLE FROM SHOWS JOIN EPISODES ON SEASON_ID=SHOWS.ID JOIN SHOWS_VIDEOS ON SHOWS_ID=EPISODE_ID JOIN SHOWS SERIES ON SERIES.ID=SERIES_ID WHERE VIDEOS_ID=4").ToString());
         }
     }
 
