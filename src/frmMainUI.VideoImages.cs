@@ -399,7 +399,7 @@ namespace NMJToolbox2
                                     // TheTVDB. TTID is preferred when both are present.
                                     if ((drRow["TTID"] != null && drRow["TTID"].ToString() != "") || (drRow["REAL_TTID"] != null && drRow["REAL_TTID"].ToString() != ""))
                                     {
-                                        //issue #6 we get the Wallpaper
+                                        //we get the Wallpaper
                                         DataSet dsWebData;
                                         if (drRow["TTID"] != null && drRow["TTID"].ToString() != "")
                                         {
@@ -426,7 +426,6 @@ namespace NMJToolbox2
                                                 if (dsWebData.Tables["Banner"].Columns.Contains("Season"))
                                                 {
                                                     DataRow[] drBanners;
-                                                    //issue #115
                                                     //1: language and we try case-insensitively
                                                     drBanners = dsWebData.Tables["Banner"].Select("Language='" + QueryLanguage.Substring(0, 2) + "' AND BannerType='season' AND Season='" + sSeasonNumber + "'");
                                                     if (drBanners.Length > 0)
@@ -656,7 +655,7 @@ namespace NMJToolbox2
             // JPEG quality is 100. The path returned by saveJpeg replaces sSavePath but is not
             // used for the stored path.
             sSavePath = NMJCommon.saveJpeg(sSavePath, new Bitmap(ImageToSave), 100L);
-            //update the darn database (inefficient, but it works) - issue #85
+            //update the darn database (inefficient, but it works)
             string sSQL = "UPDATE VIDEO_POSTERS SET POSTER='";
             // The "/share/" prefix is added only when sMediaPath is "1" and sMediaDB is non-empty
             // and different from it.
@@ -718,7 +717,7 @@ namespace NMJToolbox2
             }
             ImageToSave = NMJCommon.resizeImage(ImageToSave, ImageSize, miKeepAspect.Checked);
             sSavePath = NMJCommon.saveJpeg(sSavePath, new Bitmap(ImageToSave), 100L);
-            //update the darn database (inefficient, but it works) - issue #85
+            //update the darn database (inefficient, but it works)
             string sSQL = "UPDATE VIDEO_POSTERS SET WALLPAPER='";
             if (sMediaPath != "" && sMediaDB != "" && sMediaPath == "1" && sMediaDB != sMediaPath)
             {

@@ -69,7 +69,7 @@ namespace NMJToolbox2.Tests
         private static string[] Top(TreeView tv) { return tv.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray(); }
         private static string Tree(TreeNodeCollection nodes) { return string.Join(",", nodes.Cast<TreeNode>().Select(n => n.Text + "(" + Tree(n.Nodes) + ")")); }
 
-        #region 1. Start
+        #region Start
 
         [Fact]
         public void Start_OpensWithTheSettingsSavedOnClosing()
@@ -116,7 +116,7 @@ namespace NMJToolbox2.Tests
 
         #endregion
 
-        #region 2. Command line
+        #region Command line
 
         /// <summary>Starts the program as Program.Main does with Args and lets it run until it ends itself.</summary>
         private static List<string> RunCommandLine(params string[] Args)
@@ -175,7 +175,7 @@ namespace NMJToolbox2.Tests
 
         #endregion
 
-        #region 3. Browse
+        #region Browse
 
         [Fact]
         public void Browse_TreeHoldsEveryKindAndFollowsSortFiltersAndSearch()
@@ -273,7 +273,7 @@ namespace NMJToolbox2.Tests
 
         #endregion
 
-        #region 14. Settings
+        #region Settings
 
         [Fact]
         public void Settings_PathsOverlaysAndArticlesAreKeptFromTheirDialogs()

@@ -9,7 +9,7 @@ using Xunit;
 namespace NMJToolbox2.Tests
 {
     /// <summary>
-    /// Jobs 4 and 5 of the main window: editing movies and TV entries, on the sample library (movie 1
+    /// The main window's editing of movies and TV entries, on the sample library (movie 1
     /// The Glass Harbour; series 10 The Quarry with season 11 = episodes 13, 14 and season 12 = episode 15).
     /// </summary>
     public class MainUIVideoTests
@@ -197,7 +197,7 @@ namespace NMJToolbox2.Tests
         }
     }
 
-    /// <summary>Job 10: the online lookups of the video tabs, against the web stand-in.</summary>
+    /// <summary>The online lookups of the video tabs, against the web stand-in.</summary>
     public class MainUIVideoOnlineTests : IClassFixture<WebStandIn>
     {
         [Fact]
