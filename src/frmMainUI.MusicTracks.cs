@@ -610,8 +610,8 @@ namespace NMJToolbox2
         public ArrayList AddTrack(ArrayList alSQL, string AlbumID, string[] TrackPaths)
         {
             ArrayList alResults = new ArrayList();
-            string sTitleID, sGenreID, sArtistID, sComposerID;
-            string sImage;
+            string sArtistID, sGenreID, sSongInsert, sComposerID;
+            string sSongID;
             string strToday = NMJCommon.Now();
             string[] strPath;
 
@@ -641,7 +641,7 @@ namespace NMJToolbox2
                     String strTrackPos = "0";
                     if (alResults.Count > 8)
                     {
-                        sTitleID = NMJCommon.GetArtistID(NMJCommon.ProcessArticle(alResults[7].ToString()), tbDBPath.Text);
+                        sArtistID = NMJCommon.GetArtistID(NMJCommon.ProcessArticle(alResults[7].ToString()), tbDBPath.Text);
 
                         if (this.InvokeRequired)
                             bwProgressBar.ReportProgress(50, strings.Adding + "|" + strings.AddingTrack + ":" + alResults[1].ToString() + "...|-1");
@@ -661,7 +661,7 @@ namespace NMJToolbox2
                             strTitle = strTrackPos.PadLeft(2, '0') + " " + strTitle;
                         }
 
-                        sArtistID = "INSERT INTO SONGS (PATH, TITLE, SEARCH_TITLE, RUNTIME, FORMAT, SIZE, BIT_RATE, CREATE_TIME, UPDATE_STATE, TRACK_POSITION, SCAN_DIRS_ID, RELEASE_DATE) VALUES ('" +
+                        sSongInsert = "INSERT INTO SONGS (PATH, TITLE, SEARCH_TITLE, RUNTIME, FORMAT, SIZE, BIT_RATE, CREATE_TIME, UPDATE_STATE, TRACK_POSITION, SCAN_DIRS_ID, RELEASE_DATE) VALUES ('" +
                                     NMJCommon.MakeFileSafe(strPath[3]) + "', '" + NMJCommon.MakeSafe(strTitle) + "', '" +
                                     NMJCommon.MakeSafe(NMJCommon.ProcessArticle(alResults[1].ToString())) + "', '" +
                                     NMJCommon.MakeSafe(alResults[4].ToString()) + "', '" + NMJCommon.MakeSafe(alResults[3].ToString()) + "', '" +
@@ -670,34 +670,34 @@ namespace NMJToolbox2
                     }
                     else
                     {
-                                sArtistID = "INSERT INTO SONGS (PATH,  TITLE, SEARCH_TITLE, RUNTIME, FORMAT, SIZE, BIT_RATE, CREATE_TIME, UPDATE_STATE, TRACK_POSITION, SCAN_DIRS_ID, RELEASE_DATE) VALUES ('" +
+                                sSongInsert = "INSERT INTO SONGS (PATH,  TITLE, SEARCH_TITLE, RUNTIME, FORMAT, SIZE, BIT_RATE, CREATE_TIME, UPDATE_STATE, TRACK_POSITION, SCAN_DIRS_ID, RELEASE_DATE) VALUES ('" +
                                     NMJCommon.MakeFileSafe(strPath[3]) + "', '" + "Unknown Title', '" + "Unknown Title', '0', 'UNK', '0', '0', '" + strToday +
                                     "', '6', '" + strTrackPos.Replace("'", "''") + "','" + Convert.ToString(strPath[0]).Replace("'", "''") + "','" + Convert.ToString(alResults[12]).Replace("'", "''") + "')";
-                                sTitleID = NMJCommon.GetArtistID("Unknown", tbDBPath.Text);
+                                sArtistID = NMJCommon.GetArtistID("Unknown", tbDBPath.Text);
 
                     }
-                    NMJCommon.ExecuteSQL(sArtistID, tbDBPath.Text);
+                    NMJCommon.ExecuteSQL(sSongInsert, tbDBPath.Text);
 
                     if (this.InvokeRequired)
                         bwProgressBar.ReportProgress(75, strings.AddingToAlbum + "|" + alResults[0].ToString() + "...|-1");
 
-                    sImage = System.Convert.ToString(NMJCommon.GetDBObject("SELECT MAX(ID) FROM SONGS WHERE TITLE='" + NMJCommon.MakeSafe(strTitle) + "' AND CREATE_TIME='" + strToday + "' AND TRACK_POSITION='" + strTrackPos.Replace("'", "''") + "' ORDER BY ID LIMIT 1", tbDBPath.Text));
+                    sSongID = System.Convert.ToString(NMJCommon.GetDBObject("SELECT MAX(ID) FROM SONGS WHERE TITLE='" + NMJCommon.MakeSafe(strTitle) + "' AND CREATE_TIME='" + strToday + "' AND TRACK_POSITION='" + strTrackPos.Replace("'", "''") + "' ORDER BY ID LIMIT 1", tbDBPath.Text));
 
-                    alSQL.Add("INSERT INTO SONG_ALBUMS_SONGS (ALBUMS_ID, SONGS_ID, SEQUENCE) VALUES('" + AlbumID.Replace("'", "''") + "', '" + sImage.Replace("'", "''") + "', '" + alResults[2].ToString().Replace("'", "''") + "')");
+                    alSQL.Add("INSERT INTO SONG_ALBUMS_SONGS (ALBUMS_ID, SONGS_ID, SEQUENCE) VALUES('" + AlbumID.Replace("'", "''") + "', '" + sSongID.Replace("'", "''") + "', '" + alResults[2].ToString().Replace("'", "''") + "')");
 
                     if (this.InvokeRequired)
                         bwProgressBar.ReportProgress(75, strings.Adding + "|Genre...|-1");
 
                     sGenreID = NMJCommon.GetMusicGenreID(alResults[8].ToString(), tbDBPath.Text);
                     if (sGenreID != "")
-                        alSQL.Add("INSERT INTO SONG_GENRES_SONGS (SONGS_ID, GENRES_ID) VALUES('" + sImage + "', '" + sGenreID + "')");
+                        alSQL.Add("INSERT INTO SONG_GENRES_SONGS (SONGS_ID, GENRES_ID) VALUES('" + sSongID + "', '" + sGenreID + "')");
 
-                    if (sTitleID != "")
-                        alSQL.Add("INSERT INTO SONG_PERSONS_SONGS (PERSONS_ID, SONGS_ID, PERSON_TYPE) VALUES('" + sTitleID + "', '" + sImage + "', 'ARTIST')");
+                    if (sArtistID != "")
+                        alSQL.Add("INSERT INTO SONG_PERSONS_SONGS (PERSONS_ID, SONGS_ID, PERSON_TYPE) VALUES('" + sArtistID + "', '" + sSongID + "', 'ARTIST')");
 
-                    sComposerID = sTitleID = NMJCommon.GetArtistID(NMJCommon.ProcessArticle(alResults[13].ToString()), tbDBPath.Text);
+                    sComposerID = NMJCommon.GetArtistID(NMJCommon.ProcessArticle(alResults[13].ToString()), tbDBPath.Text);
                     if (sComposerID != "")
-                        alSQL.Add("INSERT INTO SONG_PERSONS_SONGS (PERSONS_ID, SONGS_ID, PERSON_TYPE) VALUES('" + sComposerID + "', '" + sImage + "', 'COMPOSER')");
+                        alSQL.Add("INSERT INTO SONG_PERSONS_SONGS (PERSONS_ID, SONGS_ID, PERSON_TYPE) VALUES('" + sComposerID + "', '" + sSongID + "', 'COMPOSER')");
                 }
             }
 
