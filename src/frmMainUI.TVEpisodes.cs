@@ -28,7 +28,7 @@ namespace NMJToolbox2
             System.Collections.ArrayList aMI = new System.Collections.ArrayList();
             string sCreateTime = NMJCommon.Now();
             string[] sNewPathArr = new string[1];
-            string sEpisodeID = "", sSeasonID = "", sVideoID = "";
+            string sEpisodeID = "", sSeasonNo = "", sVideoID = "";
             System.Collections.ArrayList aSQLQ = new System.Collections.ArrayList();
             string sLanguage = Params.Language;
 
@@ -113,12 +113,12 @@ namespace NMJToolbox2
                             DataRow[] drr = dtTitles.Select("SEASON_ID='" + SeasonID + "'");
                             if (drr.Length > 0)
                             {
-                                sSeasonID = drr[0][69].ToString();
+                                sSeasonNo = drr[0][69].ToString();
                             }
                         }
                         else
                         {
-                            sSeasonID = SeasonNumber;
+                            sSeasonNo = SeasonNumber;
                         }
                     }
                     //do some stuff
@@ -144,7 +144,7 @@ namespace NMJToolbox2
                             frmEpisodeNumber frmEPNo = new frmEpisodeNumber();
                             frmEPNo.Culture = this.cultureManager1.UICulture;
                             frmEPNo.sFileName = sFilePath.Substring(sFilePath.LastIndexOf(@"\"));
-                            frmEPNo.sSeasonNumber = sSeasonID;
+                            frmEPNo.sSeasonNumber = sSeasonNo;
                             frmEPNo.sEpisodeNumber = sDetails[2];
                             frmEPNo.sTitleType = "Season/Episode";
                             frmEPNo.StartPosition = FormStartPosition.CenterParent;
@@ -152,7 +152,7 @@ namespace NMJToolbox2
                             frmEPNo.ShowDialog();
                             Application.UseWaitCursor = true;
                             sDetails[1] = frmEPNo.sSeasonNumber;
-                            if (sSeasonID == "") { sSeasonID = sDetails[1]; }
+                            if (sSeasonNo == "") { sSeasonNo = sDetails[1]; }
                             sDetails[2] = frmEPNo.sEpisodeNumber;
                             if (sDetails[0] == sDetails[3]) //if the Episode is the same as the filename, use the season + episodenumber to build a name.
                             {
