@@ -126,7 +126,7 @@ namespace NMJToolbox2
                 }
                 else
                 {
-                    NMJCommon.DeleteCast(this.sShowID, NMJCommon.GetCastID((string)this.lbTitleDirectors.SelectedItem.ToString(), this.sDBPath), "DIRECTOR", this.sDBPath);
+                    NMJCommon.DeleteCast(this.sShowID, NMJCommon.GetCastID(this.lbTitleDirectors.SelectedItem.ToString(), this.sDBPath), "DIRECTOR", this.sDBPath);
                     this.lbTitleDirectors.Items.RemoveAt(this.lbTitleDirectors.SelectedIndex);
                     this.blUpdated = true;
                 }
@@ -147,7 +147,7 @@ namespace NMJToolbox2
                 }
                 else
                 {
-                    NMJCommon.DeleteCast(this.sShowID, NMJCommon.GetCastID((string)this.lbTitleCast.SelectedItem.ToString(), this.sDBPath), "CAST", this.sDBPath);
+                    NMJCommon.DeleteCast(this.sShowID, NMJCommon.GetCastID(this.lbTitleCast.SelectedItem.ToString(), this.sDBPath), "CAST", this.sDBPath);
                     this.lbTitleCast.Items.RemoveAt(this.lbTitleCast.SelectedIndex);
                     this.blUpdated = true;
                 }
@@ -165,16 +165,16 @@ namespace NMJToolbox2
 
         private void ResizeForm()
         {
-            this.groupBox1.Width = (int)Convert.ToInt16((this.Width - 153) * .42);
-            this.groupBox2.Width = (int)Convert.ToInt16((this.Width - 153) * .58);
-            this.groupBox3.Width = (int)Convert.ToInt16((this.Width - 153) * .58);
+            this.groupBox1.Width = Convert.ToInt16((this.Width - 153) * .42);
+            this.groupBox2.Width = Convert.ToInt16((this.Width - 153) * .58);
+            this.groupBox3.Width = Convert.ToInt16((this.Width - 153) * .58);
             this.btAddDirector.Left = this.groupBox1.Width + 18;
             this.btAddCast.Left = this.groupBox1.Width + 18;
             this.groupBox2.Left = this.btAddDirector.Left + 107;
             this.groupBox3.Left = this.btAddDirector.Left + 107;
             this.cboCastList.Height = this.groupBox1.Height - 20;
-            this.groupBox2.Height = (int)Convert.ToInt16((this.Height - 92) / 2);
-            this.groupBox3.Height = (int)Convert.ToInt16((this.Height - 92) / 2);
+            this.groupBox2.Height = Convert.ToInt16((this.Height - 92) / 2);
+            this.groupBox3.Height = Convert.ToInt16((this.Height - 92) / 2);
             this.groupBox3.Top = groupBox2.Height + 18;
             this.cboCastList.Width = this.groupBox1.Width - 12;
         }

@@ -201,7 +201,7 @@ namespace NMJToolbox2
                         switch (this.Section)
                         {
                             case "video":
-                                arSQL.Add("DELETE FROM SHOWS_GENRES WHERE SHOWS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID(this.Section, (string)this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
+                                arSQL.Add("DELETE FROM SHOWS_GENRES WHERE SHOWS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID(this.Section, this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
                                 if (chkAlbumUpdateTracks.Checked && dtTracks != null)
                                 {
                                     foreach (DataRow dr in dtTracks.Rows)
@@ -211,23 +211,23 @@ namespace NMJToolbox2
                                 }
                                 break;
                             case "musicAlbum":
-                                arSQL.Add("DELETE FROM SONG_GENRES_SONG_ALBUMS WHERE ALBUMS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID("music", (string)this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
+                                arSQL.Add("DELETE FROM SONG_GENRES_SONG_ALBUMS WHERE ALBUMS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID("music", this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
                                 if (chkAlbumUpdateTracks.Checked && dtTracks != null)
                                 {
                                     foreach (DataRow dr in dtTracks.Rows)
                                     {
-                                        arSQL.Add("DELETE FROM SONG_GENRES_SONGS WHERE SONGS_ID='" + dr["SONGS_ID"].ToString() + "' AND GENRES_ID='" + NMJCommon.GetGenreID("music", (string)this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
+                                        arSQL.Add("DELETE FROM SONG_GENRES_SONGS WHERE SONGS_ID='" + dr["SONGS_ID"].ToString() + "' AND GENRES_ID='" + NMJCommon.GetGenreID("music", this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
                                     }
                                 }
                                 break;
                             case "musicTrack":
-                                arSQL.Add("DELETE FROM SONG_GENRES_SONGS WHERE SONGS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID("music", (string)this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
+                                arSQL.Add("DELETE FROM SONG_GENRES_SONGS WHERE SONGS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID("music", this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
                                 break;
                         }
                     }
                     else
                     {
-                        arSQL.Add("DELETE FROM SHOWS_KEYWORDS WHERE SHOWS_ID='" + this.sShowID + "' AND KEYWORDS_ID='" + NMJCommon.GetKeywordID((string)this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
+                        arSQL.Add("DELETE FROM SHOWS_KEYWORDS WHERE SHOWS_ID='" + this.sShowID + "' AND KEYWORDS_ID='" + NMJCommon.GetKeywordID(this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
                     }
                     if (arSQL.Count > 0)
                     {

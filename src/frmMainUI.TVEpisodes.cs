@@ -52,10 +52,10 @@ namespace NMJToolbox2
 
                  if (sIMDBID != "" && (sIMDBID.Substring(0, 2) == "tt" && sIMDBID.Length > 2))
                  {
-                     dsTVDBInfo = NMJCommon.TVDBSearch(true, sIMDBID, query_language, BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                     dsTVDBInfo = NMJCommon.TVDBSearch(true, sIMDBID, query_language, BatchMode, Convert.ToInt16(miWebTimeout.Text));
                      if ((dsTVDBInfo == null || !dsTVDBInfo.Tables.Contains("Series")) && query_language != "en")
                      {
-                         dsTVDBInfo = NMJCommon.TVDBSearch(true, sIMDBID, "en", BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                         dsTVDBInfo = NMJCommon.TVDBSearch(true, sIMDBID, "en", BatchMode, Convert.ToInt16(miWebTimeout.Text));
                      }
                  }
                  else
@@ -91,13 +91,13 @@ namespace NMJToolbox2
                     {
                         int.TryParse(sEpDet[5], out iSeasonNo);
                     }
-                    dsTVDBInfo = NMJCommon.TVDBSearch(false, NMJCommon.MakeSafe(sEpDet[0]), query_language, BatchMode, (int)Convert.ToInt16(miWebTimeout.Text), iSeasonNo);
+                    dsTVDBInfo = NMJCommon.TVDBSearch(false, NMJCommon.MakeSafe(sEpDet[0]), query_language, BatchMode, Convert.ToInt16(miWebTimeout.Text), iSeasonNo);
 
                     if (dsTVDBInfo == null || !dsTVDBInfo.Tables.Contains("Series"))
                     {
                         if (query_language != "en")
                         {
-                            dsTVDBInfo = NMJCommon.TVDBSearch(false, NMJCommon.MakeSafe(sEpDet[0]), "en", BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                            dsTVDBInfo = NMJCommon.TVDBSearch(false, NMJCommon.MakeSafe(sEpDet[0]), "en", BatchMode, Convert.ToInt16(miWebTimeout.Text));
                         }
                     }
                  }//if using imdb id
@@ -387,21 +387,21 @@ namespace NMJToolbox2
 
                 if (SeriesTTID != "" && SeriesTTID.Substring(0,2) == "tt" && SeriesTTID.Length > 2)
                 {
-                    dsTVDBInfo = NMJCommon.TVDBSearch(true, SeriesTTID, language, BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                    dsTVDBInfo = NMJCommon.TVDBSearch(true, SeriesTTID, language, BatchMode, Convert.ToInt16(miWebTimeout.Text));
                     if ((dsTVDBInfo == null || !dsTVDBInfo.Tables.Contains("Series")) && language != "en")
                     {
-                        dsTVDBInfo = NMJCommon.TVDBSearch(true, SeriesTTID, "en", BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                        dsTVDBInfo = NMJCommon.TVDBSearch(true, SeriesTTID, "en", BatchMode, Convert.ToInt16(miWebTimeout.Text));
                     }
                 }
                 else
                 {
-                    dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesTitle, language, BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                    dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesTitle, language, BatchMode, Convert.ToInt16(miWebTimeout.Text));
                 
                     if (dsTVDBInfo == null || !dsTVDBInfo.Tables.Contains("Series"))
                     {
                       if (language != "en")
                       {
-                        dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesTitle, "en", BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                        dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesTitle, "en", BatchMode, Convert.ToInt16(miWebTimeout.Text));
                       }
                     }
                 }
@@ -508,32 +508,32 @@ namespace NMJToolbox2
                         //we have tt then we have an IMDB tag
                         if ((SeriesIMDBID.Length > 2 && SeriesIMDBID.Substring(0, 2) == "tt") || (SeriesIMDBID.Length > 4 && SeriesIMDBID.Substring(0, 4) == "tvdb"))
                         {
-                            dsTVDBInfo = NMJCommon.TVDBSearch(true, SeriesIMDBID, language, BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                            dsTVDBInfo = NMJCommon.TVDBSearch(true, SeriesIMDBID, language, BatchMode, Convert.ToInt16(miWebTimeout.Text));
                             if ((dsTVDBInfo == null || !dsTVDBInfo.Tables.Contains("Series")) && language != "en")
                             {
-                                dsTVDBInfo = NMJCommon.TVDBSearch(true, SeriesIMDBID, "en", BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                                dsTVDBInfo = NMJCommon.TVDBSearch(true, SeriesIMDBID, "en", BatchMode, Convert.ToInt16(miWebTimeout.Text));
                             }
                         }
                         else
                         {
-                            dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesName, language, BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                            dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesName, language, BatchMode, Convert.ToInt16(miWebTimeout.Text));
                             if (dsTVDBInfo == null || !dsTVDBInfo.Tables.Contains("Series"))
                             {
                                 if (language != "en")
                                 {
-                                    dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesName, "en", BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                                    dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesName, "en", BatchMode, Convert.ToInt16(miWebTimeout.Text));
                                 }
                             }
                         }
                     }
                     else
                     {
-                        dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesName, language, BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                        dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesName, language, BatchMode, Convert.ToInt16(miWebTimeout.Text));
                         if (dsTVDBInfo == null || !dsTVDBInfo.Tables.Contains("Series"))
                         {
                             if (language != "en")
                             {
-                                dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesName, "en", BatchMode, (int)Convert.ToInt16(miWebTimeout.Text));
+                                dsTVDBInfo = NMJCommon.TVDBSearch(false, SeriesName, "en", BatchMode, Convert.ToInt16(miWebTimeout.Text));
                             }
                         }
                     }

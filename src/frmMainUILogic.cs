@@ -91,12 +91,12 @@ namespace NMJToolbox2
                 }
                 DataRow drOut = null;
                 DataSet dsTMDB = new DataSet();
-                dsTMDB = NMJCommon.JSONTMDB(IMDBID, ShowContentID, InitialMovieTitle, QueryLanguage, false, sFilenameTitle, (int)Convert.ToInt16(miWebTimeout.Text));
+                dsTMDB = NMJCommon.JSONTMDB(IMDBID, ShowContentID, InitialMovieTitle, QueryLanguage, false, sFilenameTitle, Convert.ToInt16(miWebTimeout.Text));
                 if (dsTMDB == null || !dsTMDB.Tables.Contains("base_table") || dsTMDB.Tables["base_table"].Rows.Count == 0)
                 {
                     if (!QueryLanguage.StartsWith("en"))
                     {
-                        dsTMDB = NMJCommon.JSONTMDB(IMDBID, ShowContentID, InitialMovieTitle, "en-GB", false, "", (int)Convert.ToInt16(miWebTimeout.Text));
+                        dsTMDB = NMJCommon.JSONTMDB(IMDBID, ShowContentID, InitialMovieTitle, "en-GB", false, "", Convert.ToInt16(miWebTimeout.Text));
                     }
                 }
                 if (dsTMDB != null && dsTMDB.Tables.Contains("base_table") && dsTMDB.Tables["base_table"].Rows.Count > 0)
