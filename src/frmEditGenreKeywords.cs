@@ -198,25 +198,28 @@ namespace NMJToolbox2
                 {
                     if (this.WindowType == "Genres")
                     {
+                        string sGenreID;
                         switch (this.Section)
                         {
                             case "video":
-                                arSQL.Add("DELETE FROM SHOWS_GENRES WHERE SHOWS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID(this.Section, this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
+                                sGenreID = NMJCommon.GetGenreID(this.Section, this.lbExisting.SelectedItem.ToString(), this.sDBPath);
+                                arSQL.Add("DELETE FROM SHOWS_GENRES WHERE SHOWS_ID='" + this.sShowID + "' AND GENRES_ID='" + sGenreID + "'");
                                 if (chkAlbumUpdateTracks.Checked && dtTracks != null)
                                 {
                                     foreach (DataRow dr in dtTracks.Rows)
                                     {
-                                        arSQL.Add(NMJCommon.SQL("DELETE FROM SHOWS_GENRES WHERE SHOWS_ID=@p0 AND GENRES_ID=@p1", dr["EPISODE_ID"], NMJCommon.GetGenreID(this.Section, this.lbExisting.SelectedItem.ToString(), this.sDBPath)));
+                                        arSQL.Add(NMJCommon.SQL("DELETE FROM SHOWS_GENRES WHERE SHOWS_ID=@p0 AND GENRES_ID=@p1", dr["EPISODE_ID"], sGenreID));
                                     }
                                 }
                                 break;
                             case "musicAlbum":
-                                arSQL.Add("DELETE FROM SONG_GENRES_SONG_ALBUMS WHERE ALBUMS_ID='" + this.sShowID + "' AND GENRES_ID='" + NMJCommon.GetGenreID("music", this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
+                                sGenreID = NMJCommon.GetGenreID("music", this.lbExisting.SelectedItem.ToString(), this.sDBPath);
+                                arSQL.Add("DELETE FROM SONG_GENRES_SONG_ALBUMS WHERE ALBUMS_ID='" + this.sShowID + "' AND GENRES_ID='" + sGenreID + "'");
                                 if (chkAlbumUpdateTracks.Checked && dtTracks != null)
                                 {
                                     foreach (DataRow dr in dtTracks.Rows)
                                     {
-                                        arSQL.Add("DELETE FROM SONG_GENRES_SONGS WHERE SONGS_ID='" + dr["SONGS_ID"].ToString() + "' AND GENRES_ID='" + NMJCommon.GetGenreID("music", this.lbExisting.SelectedItem.ToString(), this.sDBPath) + "'");
+                                        arSQL.Add("DELETE FROM SONG_GENRES_SONGS WHERE SONGS_ID='" + dr["SONGS_ID"].ToString() + "' AND GENRES_ID='" + sGenreID + "'");
                                     }
                                 }
                                 break;
