@@ -291,6 +291,7 @@ namespace NMJToolbox2
                                                 if (NMJCommon.UnzipFile(sDownload) == false)
                                                 {
                                                     MessageBox.Show(NMJToolbox2.strings.UnzipErrorMessage, NMJToolbox2.strings.UnzipError);
+                                                    System.IO.File.Delete(Application.ExecutablePath);
                                                     System.IO.File.Move(Application.ExecutablePath + ".old", Application.ExecutablePath);
                                                     return false;
                                                 }
@@ -353,6 +354,8 @@ namespace NMJToolbox2
                                     if (NMJCommon.UnzipFile(sDownload) == false)
                                     {
                                         MessageBox.Show(NMJToolbox2.strings.UnzipErrorMessage, NMJToolbox2.strings.UnzipError);
+                                        File.Delete(s);
+                                        File.Move(s + ".old", s);
                                         return false;
                                     }
                                     File.Delete(s + ".old");
