@@ -508,7 +508,7 @@ namespace NMJToolbox2
         #region "Show playlist track path in status bar"
         private void dgPlaylist_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (tbPlaylistType.Text == "Internal")
+            if (tbPlaylistType.Text == "Internal" && e.RowIndex >= 0)
             {
                 DataRow[] rows = dtTitles.Select("PLS_ID='" + treeView1.SelectedNode.Name + "' AND ID1='" + this.dgPlaylist[2, e.RowIndex].Value.ToString() + "'");
                 if (rows.Length > 0)
