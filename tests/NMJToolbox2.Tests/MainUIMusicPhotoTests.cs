@@ -214,6 +214,8 @@ namespace NMJToolbox2.Tests
             MainWindow.Click(f, "btDown_Click");
             string[] o = order.Split(',');
             Assert.Equal(o[1] + "," + o[0] + "," + o[2], Items(db));
+            // A click on a column header (row -1) picks no track.
+            MainWindow.Call(f, "dgPlaylist_CellClick", grid, new DataGridViewCellEventArgs(1, -1));
 
             MainWindow.Click(f, "cmiDeletePlaylist_Click");
             Assert.Equal("0|", Scalar(db, "SELECT COUNT(*) || '|' || (SELECT COUNT(*) FROM SONG_PLS_ITEM) FROM SONG_PLS").Replace("|0", "|"));

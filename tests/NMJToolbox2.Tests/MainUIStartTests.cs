@@ -382,10 +382,11 @@ namespace NMJToolbox2.Tests
     public class MainUIStartWebTests : IClassFixture<WebStandIn>
     {
         [Fact]
-        public void Settings_UpdateCheckReadsTheLatestVersionAndOffersNothingWhenCurrent()
+        public void Settings_UpdateCheckReadsTheLatestVersionAndOffersNothingWhenCurrent_AndAFailedMediaInfoUpdateKeepsTheLibrary()
         {
             string latest = Path.Combine(Path.GetTempPath(), "nmjt2latest.txt");
             File.Delete(latest);
+            string library = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "MediaInfo.dll");
             frmMainUI f = MainWindow.Open("");
             try
             {
@@ -393,8 +394,20 @@ namespace NMJToolbox2.Tests
                 Assert.Empty(MainWindow.Answering(DialogResult.No, () => updated = (bool)MainWindow.Call(f, "CheckProgramUpdate")));
                 Assert.False(updated);
                 Assert.Equal(typeof(frmMainUI).Assembly.GetName().Version.ToString(), File.ReadAllLines(latest)[0]);
+
+                // A MediaInfo download that can't be unzipped puts the library it replaced back.
+                File.WriteAllText(library, "the library in use");
+                MainWindow.Set(f, "MediaInfoFile", "nmjt2latest.txt");
+                Assert.Equal(2, MainWindow.Answering(DialogResult.Yes, () => Assert.False((bool)MainWindow.Call(f, "MediaInfoCheck"))).Count);
+                Assert.Equal("the library in use", File.ReadAllText(library));
+                Assert.False(File.Exists(library + ".old"));
             }
-            finally { f.Dispose(); }
+            finally
+            {
+                File.Delete(library);
+                File.Delete(library + ".old");
+                f.Dispose();
+            }
         }
     }
 }
